@@ -1,0 +1,89 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PublicBtnListController : MonoBehaviour
+{
+    public event System.Action OnQuit;
+
+    private Transform m_soundBtn;
+    private Coroutine m_soundCoroutine;
+
+    private bool m_clickEnable = true;
+
+    void Start()
+    {
+        m_soundBtn = transform.Find("btn_sound");
+        // The toggle is inverted: isOn means audio is off.
+        m_soundBtn.GetComponent<Toggle>().isOn = GameData.Instance.AudioOn ? false : true;
+
+        // The buttons react on pointer down, not on click.
+        EventTriggerListener.Get(transform.Find("btn_shop").gameObject).OnDown += (go, eventData) =>
+        {
+            clickShop();
+        };
+        EventTriggerListener.Get(transform.Find("btn_home").gameObject).OnDown += (go, eventData) =>
+        {
+            clickOutdoor();
+        };
+        EventTriggerListener.Get(m_soundBtn.gameObject).OnDown += (go, eventData) =>
+        {
+            clickSound();
+        };
+    }
+
+    private void clickShop()
+    {
+
+    }
+
+    private void clickOutdoor()
+    {
+        // Quitting is gated by m_clickEnable.
+        if (m_clickEnable)
+        {
+            OnQuit?.Invoke();
+        }
+
+    }
+
+    private void clickSound()
+    {
+        // Read on pointer down, before the toggle has flipped. The inverted isOn is taken as the
+        // audio state.
+        var isAudioOn = !m_soundBtn.GetComponent<Toggle>().isOn;
+        // A pending delayed change is cancelled, so only the latest press can start one.
+        if (m_soundCoroutine != null)
+        {
+            StopCoroutine(m_soundCoroutine);
+            m_soundCoroutine = null;
+        }
+
+        if (isAudioOn)
+        {
+        }
+        else
+        {
+            m_soundCoroutine = StartCoroutine(delayChangeSound(isAudioOn));
+        }
+
+    }
+
+    private IEnumerator delayChangeSound(bool isOn)
+    {
+        yield return new WaitForSeconds(0.5f);
+    }
+
+    private void clickPhoto()
+    {
+        RectTransform prefab = Resources.Load<RectTransform>("ScreenShotPopUp");
+        if (prefab)
+        {
+            var canvas = GameObject.Find("/Canvas");
+
+            RectTransform screenshotCanvas = Instantiate(prefab);
+            screenshotCanvas.SetParent(canvas.transform, false);
+        }
+    }
+}
