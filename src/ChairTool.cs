@@ -16,6 +16,7 @@ public class ChairTool : CollisionTriggerTool {
 			{
 				ChairManager._instance.gameUI.DOLocalMoveX(0.6f,1f);
 			}
+			ChairManager._instance.CheckFininsh(hoverObjs[0].name);
 		}
 	}
 

@@ -128,8 +128,8 @@ public class EndingDress : MonoBehaviour
                 weddingDress.sprite=sp;
             },new Vector2(0.5f,0.5f));
         }
-        index=Singleton<GameManager>.Instance.hairIndex;
-        // Hair 7 and 8 show no back veil; the early return has to stay the last step.
+        index=Singleton<GameManager>.Instance.veilIndex;
+        // Veil 7 and 8 show no back veil; the early return has to stay the last step.
         if(index==7 || index==8)
         {
             veilBack.gameObject.SetActive(false);
@@ -137,7 +137,6 @@ public class EndingDress : MonoBehaviour
         }
         if(index!=0)
         {
-            // The back veil is picked by the hair index, not the veil index.
             path="veilB/veilB_" + index + ".png";
             ResManager.Instance.LoadSpriteFromStreamingAsset(path,(Sprite sp)=>{
                 veilbSlot.displayIndex=1;

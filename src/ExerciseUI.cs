@@ -54,13 +54,9 @@ public class ExerciseUI : UIController {
         M_OIL_FINISHED = true;
     }
 
-    /// <summary>
-    /// Sets the oil flag, not M_SWEAT_FINISHED, so the sweat check in Init and the last all-done
-    /// check never see sweat as finished.
-    /// </summary>
     public static void FinishSweat()
     {
-        M_OIL_FINISHED = true;
+        M_SWEAT_FINISHED = true;
     }
 
     public static void FinishJuice()
@@ -68,16 +64,13 @@ public class ExerciseUI : UIController {
         M_JUICE_FINISHED = true;
     }
 
-    /// <summary>
-    /// M_SWEAT_FINISHED is never cleared here.
-    /// </summary>
     public static void Reset() {
         M_JUICE_FINISHED = false;
         M_WEAR_SPORT = false;
         M_RUN_FINISHED = false;
         M_BICYCLE_FINISHED = false;
         M_OIL_FINISHED = false;
-        M_OIL_FINISHED = false;
+        M_SWEAT_FINISHED = false;
     }
 
     protected override void Start()

@@ -35,7 +35,7 @@ public class NeedleTool : CollisionTriggerTool
 		foreach (Collider2D col in colliders)
 		{
 			Pustule pus = col.transform.GetComponent<Pustule>();
-			if (pus != null && pus.pustuleType == Pustule.Type.Normal)
+			if (pus != null && pus.pustuleType == Pustule.PustuleType.Normal)
 			{
 				showIndicator(col);
 			}
@@ -46,7 +46,7 @@ public class NeedleTool : CollisionTriggerTool
 	{
 		Pustule pus = col.transform.GetComponent<Pustule>();
 		// A pustule that is not Normal, such as one already broken, is ignored.
-		if (pus == null || pus.pustuleType != Pustule.Type.Normal)
+		if (pus == null || pus.pustuleType != Pustule.PustuleType.Normal)
 		{
 			return;
 		}

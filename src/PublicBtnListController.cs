@@ -35,7 +35,7 @@ public class PublicBtnListController : MonoBehaviour
 
     private void clickShop()
     {
-
+        Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter);
     }
 
     private void clickOutdoor()
@@ -50,9 +50,9 @@ public class PublicBtnListController : MonoBehaviour
 
     private void clickSound()
     {
-        // Read on pointer down, before the toggle has flipped. The inverted isOn is taken as the
-        // audio state.
-        var isAudioOn = !m_soundBtn.GetComponent<Toggle>().isOn;
+        // Read on pointer down, before the toggle has flipped, so isOn (audio off) is the state
+        // the press asks for.
+        var isAudioOn = m_soundBtn.GetComponent<Toggle>().isOn;
         // A pending delayed change is cancelled, so only the latest press can start one.
         if (m_soundCoroutine != null)
         {
@@ -62,6 +62,8 @@ public class PublicBtnListController : MonoBehaviour
 
         if (isAudioOn)
         {
+            AudioManager.Instance.OnAudioChange(isAudioOn);
+            AudioManager.Instance.PlaySoundEffect("Sound/UI/button36");
         }
         else
         {
@@ -73,6 +75,7 @@ public class PublicBtnListController : MonoBehaviour
     private IEnumerator delayChangeSound(bool isOn)
     {
         yield return new WaitForSeconds(0.5f);
+        AudioManager.Instance.OnAudioChange(isOn);
     }
 
     private void clickPhoto()

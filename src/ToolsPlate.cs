@@ -40,7 +40,7 @@ public class ToolsPlate : MonoBehaviour
         AudioManager.Instance.PlaySoundEffect("Sound/Common/RopeSwing", 1.5f, 0.5f);
     }
 
-    public void hideTools(float delay)
+    public void hideTools(float delay = 0)
     {
         touchBlockLayer.gameObject.SetActive(true);
         // The sound uses the same delay, so it starts together with the slide.

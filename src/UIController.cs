@@ -94,6 +94,7 @@ public class UIController : MonoBehaviour
             botemboy.canvas = canvas;
             botemboy.mask.SetActive(true);
         });
+        StartAnim();
     }
 
     public virtual void StartAnim()

@@ -1,0 +1,12 @@
+/// <summary>
+/// The dress-up categories.
+/// </summary>
+public enum DressType
+{
+    Flower,
+    Hair,
+    Necklace,
+    Shoes,
+    Veil,
+    WeddingDress,
+}

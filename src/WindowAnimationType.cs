@@ -1,0 +1,7 @@
+/// <summary>
+/// How a pop-up window opens and closes.
+/// </summary>
+public enum WindowAnimationType
+{
+    ScaleFromCenter,
+}

@@ -1,0 +1,34 @@
+// Stand-in for the SDK's PluginManager: ads, network check, rewards; no ads, no network here (runs the game's code here; not the SDK).
+using System;
+
+public class PluginManager
+{
+    public static readonly PluginManager Instance = new PluginManager();
+
+    // No network on this machine; only a test's own code sets it.
+    public static bool netAvailable;
+
+    public bool IsAdRemovedByIAP;
+    public bool isIap;
+    public readonly AdsPlugin adsPlugin = new AdsPlugin();
+    public readonly InternalSDK internalSDk = new InternalSDK();
+
+#pragma warning disable CS0067 // no ad is ever shown here, so these are never raised
+    public event Action<AdType> OnAdsShowHandler;
+    public event Action<AdType> OnAdsRemoveHandler;
+    public event Action<string, int, bool> OnAdsRewardHandler;
+#pragma warning restore CS0067
+
+    // Answers at once with this machine's state.
+    public void AddNetworkCheckCallBack(Action<string> callback)
+    {
+        callback(netAvailable ? "true" : "false");
+    }
+
+    // No reward video is ever ready here.
+    public bool ShowRewardAdOrShowCrossIfRewardNotReady(string placement)
+    {
+        Console.WriteLine("[Ads] no reward video ready");
+        return false;
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: a fresh engine, no saved data, the game's statics as at launch, and the
+/// printed log (what the stand-ins played, opened and showed) kept for the test to read.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly TextWriter m_out = Console.Out;
+    readonly StringWriter m_log = new StringWriter();
+
+    protected GameTest()
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.DeleteAll();
+        Screen.width = 1280;
+        Screen.height = 720;
+        PluginManager.netAvailable = false;
+        typeof(LoadingManager).GetField("firstEnter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        LoadingManager.SCENE_NAME = "HomePage";
+        ExerciseUI.Reset();
+        GameData.Instance.loadDatas();
+        Singleton<GameManager>.Instance.DestroyInstance();
+        Console.SetOut(m_log);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(m_out);
+    }
+
+    /// <summary>
+    /// Everything printed since the test began.
+    /// </summary>
+    protected string Log
+    {
+        get { return m_log.ToString(); }
+    }
+
+    /// <summary>
+    /// Builds objects as a scene file holds them: fields are wired before Awake runs.
+    /// </summary>
+    protected static void Build(Action build)
+    {
+        SceneManager.Build(build);
+    }
+
+    protected static void Frames(float seconds)
+    {
+        EngineLoop.Run(seconds);
+    }
+}
