@@ -189,6 +189,8 @@ public class CleanTool : CollisionTriggerTool
     {
         tool_default_Image.gameObject.SetActive(true);
         m_drag.BackPosition();
+        SetDragEnable(true);
+        SetTouchEnable(true);
         plate.HidePlate();
         
         m_cleanedCount++;

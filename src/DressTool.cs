@@ -41,8 +41,6 @@ public class DressTool : CollisionTriggerTool {
                     firstPlayFlower = false;
                 }
                     DressUpUI._instance.role.SetFlower(1);
-                // The bouquet also shows back veil 1, whatever veil was chosen before.
-                DressUpUI._instance.role.SetVeilBack(1);
                 break;
             case DressType.Hair:
                 DressUpUI._instance.role.SetHair(1);
@@ -59,6 +57,7 @@ public class DressTool : CollisionTriggerTool {
                     firstPlayVeil = false;
                 }
                 DressUpUI._instance.role.SetVeil(1);
+                DressUpUI._instance.role.SetVeilBack(1);
                 break;
             case DressType.WeddingDress:
                 DressUpUI._instance.role.SetWeddingDress(1);

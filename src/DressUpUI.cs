@@ -146,7 +146,7 @@ public class DressUpUI : UIController {
         secondTool.popTools();
     }
     public void HideSecondPanel() {
-        secondTool.hideTools(0);
+        secondTool.hideTools(0, false);
         toolsPlate.popTools();
     }
     public void CheckFinish(string name) {

@@ -173,7 +173,7 @@ public class ExerciseUI : UIController {
             HideFat();
         }
 
-        // Needs every flag, including M_SWEAT_FINISHED, which no shown code ever sets to true.
+        // Needs every flag, including M_SWEAT_FINISHED, which the towel sets.
         if (M_BICYCLE_FINISHED && M_RUN_FINISHED && M_OIL_FINISHED && M_JUICE_FINISHED && M_WEAR_SPORT && M_SWEAT_FINISHED)
         {
             LoadingManager.SCENE_NAME = "Map";

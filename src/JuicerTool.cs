@@ -37,10 +37,10 @@ public class JuicerTool : CollisionTriggerTool
 
     protected override void OnToolHover(Collider2D[] hoverObjs)
     {
-        if (hoverObjs!=null)
+        // Opens the window once: later hovers of the same drag find it open.
+        if (hoverObjs!=null && JuicerManager._instance == null)
         {
             paritcleTrans = hoverObjs[0].transform;
-            // Each hover adds ClosePanel to FinishEvent again, on whatever instance Open returns.
             JuicerManager tool = Singleton<PopWindowMgr>.Instance.Open<JuicerManager>("Juicer", WindowAnimationType.ScaleFromCenter, null, null, null, false);
             tool.FinishEvent += ClosePanel;
             if (firstShow)

@@ -30,6 +30,7 @@ public class LockIcon : MonoBehaviour, IPointerClickHandler
         }
         CurrentClickItem = this;
         MiniStoreManager miniStore = Singleton<PopWindowMgr>.Instance.Open<MiniStoreManager>(GameConfigs.MINI_STORE, WindowAnimationType.ScaleFromCenter);
-        miniStore.LoadPack(type);
+        // A tool is unlocked by the levels pack (UnlockManager), so that is the pack it offers.
+        miniStore.LoadPack(type == LockType.Tools ? LockType.Level : type);
     }
 }

@@ -195,7 +195,7 @@ public class MakeUpUI : UIController {
         secondTool.popTools();
     }
     public void HideSecondPanel() {
-        secondTool.hideTools(0);
+        secondTool.hideTools(0, false);
         toolsPlate.popTools();
     }
     /// <summary>

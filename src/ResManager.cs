@@ -32,9 +32,7 @@ public class ResManager
         Texture2D tex = LoadTexture(path, cache, false);
         if (tex != null)
         {
-            Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), pivot ?? new Vector2(0.5f, 0.5f));
-            sprite.name = path;
-            callback(sprite);
+            callback(Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), pivot ?? new Vector2(0.5f, 0.5f)));
         }
     }
 

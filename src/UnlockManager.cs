@@ -80,7 +80,7 @@ public class UnlockManager
             return true;
         }
         else if(PlayerPrefs.GetInt(GameConfigs.GetIAPID("IAPID_DECORATION"), 0) == 1
-            && PlayerPrefs.GetInt("IAPID_LEVELS", 0) == 1 
+            && PlayerPrefs.GetInt(GameConfigs.GetIAPID("IAPID_LEVELS"), 0) == 1 
             && PluginManager.Instance.IsAdRemovedByIAP)
         {
             return true;
@@ -119,7 +119,7 @@ public class UnlockManager
         {
             return true;
         }
-        if (PlayerPrefs.GetInt("IAPID_LEVELS", 0) == 1)
+        if (PlayerPrefs.GetInt(GameConfigs.GetIAPID("IAPID_LEVELS"), 0) == 1)
         {
             return true;
         }
@@ -128,7 +128,7 @@ public class UnlockManager
 
     public void SaveUnlockAllLevel()
     {
-        PlayerPrefs.SetInt("IAPID_LEVELS", 1);
+        PlayerPrefs.SetInt(GameConfigs.GetIAPID("IAPID_LEVELS"), 1);
         PlayerPrefs.Save();
     }
 
@@ -221,7 +221,7 @@ public class UnlockManager
         {
             return true;
         }
-        if (PlayerPrefs.GetInt("IAPID_LEVELS", 0) == 1)
+        if (PlayerPrefs.GetInt(GameConfigs.GetIAPID("IAPID_LEVELS"), 0) == 1)
         {
             return true;
         }

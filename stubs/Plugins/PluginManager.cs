@@ -13,7 +13,7 @@ public class PluginManager
     public readonly AdsPlugin adsPlugin = new AdsPlugin();
     public readonly InternalSDK internalSDk = new InternalSDK();
 
-#pragma warning disable CS0067 // no ad is ever shown here, so these are never raised
+#pragma warning disable CS0067 // no ad is ever shown here, so the show and remove events are never raised
     public event Action<AdType> OnAdsShowHandler;
     public event Action<AdType> OnAdsRemoveHandler;
     public event Action<string, int, bool> OnAdsRewardHandler;
@@ -25,10 +25,20 @@ public class PluginManager
         callback(netAvailable ? "true" : "false");
     }
 
-    // No reward video is ever ready here.
+    // No reward video is ever ready here; only a test's own call readies one, for one show.
+    public static bool rewardReady;
+
     public bool ShowRewardAdOrShowCrossIfRewardNotReady(string placement)
     {
-        Console.WriteLine("[Ads] no reward video ready");
-        return false;
+        bool ready = rewardReady;
+        rewardReady = false;
+        Console.WriteLine(ready ? "[Ads] reward video shown" : "[Ads] no reward video ready");
+        return ready;
+    }
+
+    // Test-only: the shown reward video was watched to its end.
+    public void GiveReward(string itemName, int amount)
+    {
+        OnAdsRewardHandler?.Invoke(itemName, amount, false);
     }
 }

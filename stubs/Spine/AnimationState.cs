@@ -19,6 +19,7 @@ namespace Spine
             {
                 m_tracks.Add(null);
             }
+            System.Console.WriteLine(((UnityEngine.Object)m_owner).name + " plays animation " + animationName + (loop ? " (loop)" : ""));
             return m_tracks[trackIndex] = new TrackEntry(loop);
         }
 

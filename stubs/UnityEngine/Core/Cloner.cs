@@ -10,7 +10,7 @@ namespace UnityEngine
         private const BindingFlags Fields = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         private static readonly object Keep = new object();
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position = null, Quaternion? rotation = null)
+        internal static Object Clone(Object original, Vector3? position, Quaternion rotation)
         {
             if (Object.IsNull(original))
             {
@@ -33,16 +33,10 @@ namespace UnityEngine
                 {
                     CopyFields(pairs[i], pairs[i + 1], pairs[i].GetType(), map);
                 }
+                // The copy is a root where the original is in the world, or where asked.
                 root.name = source.name + "(Clone)";
-                if (parent != null)
-                {
-                    root.transform.SetParent(parent, worldPositionStays);
-                }
-                if (position.HasValue)
-                {
-                    root.transform.position = position.Value;
-                    root.transform.rotation = rotation.Value;
-                }
+                root.transform.position = position ?? source.transform.position;
+                root.transform.rotation = position.HasValue ? rotation : source.transform.rotation;
                 EngineLoop.RefreshTree(root);
             });
             return (Object)map[original];

@@ -34,29 +34,9 @@ namespace UnityEngine
             return m_gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(System.Type type)
+        public T[] GetComponentsInChildren<T>()
         {
-            return m_gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return m_gameObject.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return m_gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return m_gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return m_gameObject.GetComponentInParent<T>();
+            return m_gameObject.GetComponentsInChildren<T>();
         }
     }
 
@@ -80,11 +60,6 @@ namespace UnityEngine
         internal override bool selfEnabled
         {
             get { return m_enabled; }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_enabledCalled; }
         }
     }
 }

@@ -54,14 +54,10 @@ namespace UnityEngine
             }
             Each(LateUpdate);
             Coroutines.Tick(true);
-            foreach (KeyValuePair<Object, float> d in _destroys.ToArray())
-            {
-                if (d.Value <= Time.s_time + 1e-4)
-                {
-                    _destroys.Remove(d);
-                    DestroyNow(d.Key);
-                }
-            }
+            System.Predicate<KeyValuePair<Object, float>> due = d => d.Value <= Time.s_time + 1e-4;
+            List<KeyValuePair<Object, float>> now = _destroys.FindAll(due);
+            _destroys.RemoveAll(due);
+            now.ForEach(d => DestroyNow(d.Key));
             SceneManagement.SceneManager.LoadPending();
         }
 

@@ -8,8 +8,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
-        public Vector2 delta;
-        public Vector2 pressPosition;
         public GameObject pointerPress;
         public GameObject pointerDrag;
         public GameObject pointerEnter;

@@ -95,54 +95,23 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(System.Type type)
+        public T GetComponentInChildren<T>()
         {
-            foreach (Component c in m_components)
-            {
-                if (type.IsInstanceOfType(c) && !c.m_destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            Collect(found, false, false);
-            return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] found = GetComponentsInChildren<T>(includeInactive);
+            T[] found = GetComponentsInChildren<T>();
             return found.Length > 0 ? found[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
-            Collect(found, true, includeInactive);
+            Collect(found);
             return found.ToArray();
         }
 
-        public T GetComponentInParent<T>()
+        // Active objects only.
+        private void Collect<T>(List<T> found)
         {
-            for (Transform t = m_transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (t.gameObject.activeInHierarchy && c != null)
-                {
-                    return c;
-                }
-            }
-            return default(T);
-        }
-
-        private void Collect<T>(List<T> found, bool deep, bool includeInactive)
-        {
-            if (deep && !includeInactive && !activeInHierarchy)
+            if (!activeInHierarchy)
             {
                 return;
             }
@@ -153,12 +122,9 @@ namespace UnityEngine
                     found.Add(t);
                 }
             }
-            if (deep)
+            foreach (Transform child in m_transform.m_children)
             {
-                foreach (Transform child in m_transform.m_children)
-                {
-                    child.gameObject.Collect(found, true, includeInactive);
-                }
+                child.gameObject.Collect(found);
             }
         }
 

@@ -87,8 +87,6 @@ namespace UnityEngine
         {
             PointerEventData data = new PointerEventData { pointerPress = go, pointerDrag = go, pointerEnter = go };
             Move(data, world);
-            data.delta = Vector2.zero;
-            data.pressPosition = data.position;
             Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             return data;
         }
@@ -97,9 +95,7 @@ namespace UnityEngine
         {
             Camera cam = Camera.main;
             Vector3 screen = cam != null ? cam.WorldToScreenPoint(world) : world;
-            Vector2 last = data.position;
             data.position = screen;
-            data.delta = data.position - last;
             Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
         }
 

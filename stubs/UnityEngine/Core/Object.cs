@@ -48,34 +48,14 @@ namespace UnityEngine
             return name + " (" + GetType().Name + ")";
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays = false)
-        {
-            return Cloner.Clone(original, parent, worldPositionStays);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays = false) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, worldPositionStays);
+            return (T)Cloner.Clone(original, null, Quaternion.identity);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, position, rotation);
+            return (T)Cloner.Clone(original, position, rotation);
         }
 
         public static void Destroy(Object obj, float t = 0f)
