@@ -105,7 +105,7 @@ public class StoryTests : GameTest
     public void LinesComeWithTheirVoicesThenTheMap()
     {
         string[] voices = { "Adam/1 ", "Zoey/1 ", "Adam/2 ", "Zoey/2 ", "Zoey/3 ", "Adam/3 ", "Adam/4 ", "Zoey/4 ", "Adam/5 ", "Adam/6 ", "Adam/7 ", "Zoey/5 ", "Adam/8 ", "Zoey/6 ", "Zoey/7 ", "Adam/9 ", "Adam/10 " };
-        float[] waits = { 0.9f, 4.2f, 2.05f, 2.7f, 3.5f, 2.1f, 4f, 4.4f, 4.1f, 3.3f, 1.8f, 1.1f, 4.5f, 2.3f, 2.9f, 3.1f, 2.1f, 2f };
+        float[] waits = { 0.9f, 4.2f, 2.05f, 2.7f, 3.5f, 2.1f, 4f, 4.4f, 4.1f, 3.3f, 1.8f, 1.1f, 4.5f, 2.3f, 2.9f, 3.1f, 2.1f };
         StoryUIController story = Open();
         float start = Time.time, due = start;
         List<string> lines = new List<string>();
