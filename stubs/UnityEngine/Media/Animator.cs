@@ -6,10 +6,9 @@ namespace UnityEngine
         public float normalizedTime;
     }
 
-    // Every state lasts 1 s; its time runs with game time times speed.
+    // Every state lasts 1 s; its time runs with game time.
     public class Animator : Behaviour
     {
-        public float speed = 1f;
         string m_state = "";
         float m_time0;
         float m_start;
@@ -32,7 +31,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { normalizedTime = m_time0 + (Time.time - m_start) * speed };
+            return new AnimatorStateInfo { normalizedTime = m_time0 + (Time.time - m_start) };
         }
     }
 

@@ -6,12 +6,10 @@ namespace UnityEngine.UI
 {
     public class Selectable : MonoBehaviour
     {
-        public bool interactable = true;
-
-        // A click counts only on an enabled, interactable component of an active object.
+        // A click counts only on an enabled component of an active object.
         protected bool IsInteractable()
         {
-            return interactable && enabled && gameObject.activeInHierarchy;
+            return enabled && gameObject.activeInHierarchy;
         }
     }
 

@@ -3,14 +3,12 @@ namespace UnityEngine.UI
 {
     public class Slider : MonoBehaviour
     {
-        public float minValue = 0f;
-        public float maxValue = 1f;
         float m_value;
 
         public float value
         {
             get { return m_value; }
-            set { m_value = Mathf.Clamp(value, minValue, maxValue); }
+            set { m_value = Mathf.Clamp(value, 0f, 1f); }
         }
     }
 }

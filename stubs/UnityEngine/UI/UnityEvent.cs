@@ -22,11 +22,6 @@ namespace UnityEngine.Events
             m_calls.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            m_calls.Clear();
-        }
-
         public void Invoke()
         {
             // A copy, so a listener may add or remove listeners while this runs.
@@ -50,11 +45,6 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call)
         {
             m_calls.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_calls.Clear();
         }
 
         public void Invoke(T0 arg0)
