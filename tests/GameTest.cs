@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -23,7 +22,7 @@ public abstract class GameTest : IDisposable
         Screen.width = 1280;
         Screen.height = 720;
         PluginManager.netAvailable = false;
-        typeof(LoadingManager).GetField("firstEnter", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        MapScenes.FirstEnter(true);
         LoadingManager.SCENE_NAME = "HomePage";
         ExerciseUI.Reset();
         GameData.Instance.loadDatas();
@@ -55,5 +54,15 @@ public abstract class GameTest : IDisposable
     protected static void Frames(float seconds)
     {
         EngineLoop.Run(seconds);
+    }
+
+    /// <summary>
+    /// The Loading scene is up, and after its wait it has opened scene.
+    /// </summary>
+    protected static void LoadsThrough(string scene)
+    {
+        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+        Frames(3.2f);
+        Assert.Equal(scene, SceneManager.GetActiveScene().name);
     }
 }

@@ -61,9 +61,7 @@ public class HomeTests : GameTest
         Frames(1.7f);
         Assert.Equal("HomePage", SceneManager.GetActiveScene().name);
         Frames(0.2f);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Frames(3.1f);
-        Assert.Equal("StoryPage", SceneManager.GetActiveScene().name);
+        LoadsThrough("StoryPage");
     }
 
     [Fact]
@@ -125,9 +123,7 @@ public class StoryTests : GameTest
         Frames(due + 1.9f - Time.time);
         Assert.Equal("StoryPage", SceneManager.GetActiveScene().name);
         Frames(0.2f);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Frames(3.1f);
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        LoadsThrough("Map");
     }
 
     [Fact]

@@ -182,9 +182,7 @@ public class Level3Tests : GameTest
         Frames(1f);
         Assert.Contains("plays Sound/UI/magicfinish", Log);
         Frames(3f);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Frames(3.1f);
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        LoadsThrough("Map");
     }
 
     [Fact]

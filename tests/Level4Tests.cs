@@ -128,9 +128,7 @@ public class Level4Tests : GameTest
         Assert.Equal(5, UnlockManager.instance.GetUnlockMapLevel());
         Frames(4);
         Assert.Contains("AudioSource plays Sound/UI/magicfinish", Log);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Frames(3.2f);
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        LoadsThrough("Map");
         Assert.DoesNotContain("Error", Log);
     }
 

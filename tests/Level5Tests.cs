@@ -248,9 +248,7 @@ public class Level5Tests : GameTest
         Assert.Contains("plays Sound/UI/magicfinish", Log);
         Assert.Equal("Level5_WeddingRing", SceneManager.GetActiveScene().name);
         Frames(0.3f);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Frames(3.2f);
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        LoadsThrough("Map");
         Assert.DoesNotContain("Error", Log);
     }
 

@@ -244,9 +244,7 @@ public class Level6Tests : GameTest
         Assert.True(game.gameFinish);
         Assert.Equal(6, UnlockManager.instance.GetUnlockMapLevel());
         Frames(4.1f);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Frames(3.2f);
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        LoadsThrough("Map");
         Assert.True(MapManager._instance.levelBtns.All(b => b.enabled));
         Assert.DoesNotContain("Error", Log);
     }
