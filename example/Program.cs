@@ -3,7 +3,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: sets the screen, registers the scenes and prefabs, loads the first scene (Loading) as
-/// the engine does, and runs about 12 s of frames, printing what the game shows.
+/// the engine does, and runs about 12 s of frames, printing what the game shows; then taps Privacy
+/// and Rate us, Rate.
 /// </summary>
 public static class Program
 {
@@ -26,6 +27,10 @@ public static class Program
         }
         // A tap on Privacy shows the home buttons are wired: it opens the privacy page.
         TouchScreen.Tap(HomePage._instance.privacyBtn.gameObject);
+        // Rate us, then Rate, opens the game's store page.
+        TouchScreen.Tap(HomePage._instance.rateUs.gameObject);
+        EngineLoop.Run(0.5f);
+        TouchScreen.Tap(GameObject.Find("Canvas").GetComponentInChildren<RateUS>().rate.gameObject);
     }
 
     static string Show()

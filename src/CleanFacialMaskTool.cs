@@ -96,10 +96,10 @@ public class CleanFacialMaskTool : CollisionTriggerTool
         // The slider is scaled by 93, so it reads about 0.97 when the 90% threshold is passed.
         SpaUI._instance.slider.value = rate / 93;
 
-        // Rate stays above 90 after this, so any later hover that counts a new point could run
-        // this block again.
+        // The drag stops here, so no later point of the stroke runs this block again.
         if (rate > 90)
         {
+            m_drag.enabled = false;
             facePaintCanva.ClearCanvas();
             SpaUI._instance.slider.gameObject.SetActive(false);
             AudioManager.Instance.StopMusicByPath("Sound/Lv2/showerhead_use");
@@ -110,8 +110,7 @@ public class CleanFacialMaskTool : CollisionTriggerTool
 
             facePaintCanva.gameObject.SetActive(false);
             AudioManager.Instance.PlaySoundEffect("Sound/Common/Nice");
-            // CheckFinish is called here and again by finishTool after 0.5 s, so it runs twice for
-            // this tool.
+            // CheckFinish runs again in finishTool after 0.5 s; onToolDone counts the name once.
             SpaUI._instance.CheckFinish(gameObject.name);
         }
 	}

@@ -77,19 +77,11 @@ public class ContourTool : PainterTool {
                 finishTool();
                 dirty.SetActive(false);
                 m_drag.BackPosition();
-                StartCoroutine(Finish());
                 MakeUpUI._instance.CheckFinish(gameObject.name);
                 AudioManager.Instance.PlaySoundEffect("Sound/Common/perfect", 1, 0);
                 MakeUpUI._instance.slider.gameObject.SetActive(false);
             }
         }
-    }
-    /// <summary>
-    /// Calls finishTool again half a second later, after the synchronous call has already run.
-    /// </summary>
-    IEnumerator Finish() {
-        yield return new WaitForSeconds(0.5f);
-        finishTool();
     }
     /// <summary>
     /// Turns off dragging, touch and the drag component so the finished tool cannot be used again.

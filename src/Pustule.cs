@@ -68,6 +68,8 @@ public class Pustule : MonoBehaviour {
 	{
 		// The state changes at once, before the shrink ends, so the spot can no longer be picked.
 		m_pustuleType = PustuleType.Disappear;
+		// Stops the inflamed growth first, so the spot stays gone.
+		transform.DOKill ();
 		transform.DOScale (Vector3.zero, 1f);
 	}
 }

@@ -7,12 +7,14 @@ using UnityEngine.UI;
 public class RateUS : PopWindow
 {
     public Button rate, close;
-    // The store page; set on the prefab.
+    // The store page of this game, whose id is what its purchase ids have before the last dot.
     public string url;
 
     public override void Start()
     {
         base.Start();
+        string id = GameConfigs.GetIAPID(GameConfigs.IAP_ITEM_ALL_KEY);
+        url = "market://details?id=" + id.Substring(0, id.LastIndexOf('.'));
         rate.onClick.AddListener(() =>
         {
             Application.OpenURL(url);

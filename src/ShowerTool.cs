@@ -46,7 +46,9 @@ public class ShowerTool : FoamCleanToolNoHand
 		AudioManager.Instance.StopMusicByPath ("Sound/Lv2/showerhead_use");
 		SpaUI._instance.SetTool1Finish ();
 		m_drag.BackPosition();
-		// CheckFinish runs here and again in finishTool, so onToolDone receives this name twice.
+		// The finished tool stops taking the drag at once, so it finishes once.
+		m_drag.enabled = false;
+		// CheckFinish runs here and again in finishTool; onToolDone counts the name once.
 		SpaUI._instance.CheckFinish (gameObject.name);
 		SpaUI._instance.RoleHappy ();
 		SpaUI._instance.slider.gameObject.SetActive (false);

@@ -30,15 +30,12 @@ public class ViewEffect : UIEffect
         }
     }
 
-    /// <summary>
-    /// Moves with DOLocalMove although targetPos was computed in world space by the base class.
-    /// </summary>
     public override void show()
     {
         if (mask != null)
             mask.DOFade(0.5f, 0.25f);
 
-        effectTarget.DOLocalMove(targetPos, tweenTime).SetEase(Ease.OutBack).OnComplete(()=>{
+        effectTarget.DOMove(targetPos, tweenTime).SetEase(Ease.OutBack).OnComplete(()=>{
             showEnd();
         });
     }

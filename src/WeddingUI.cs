@@ -57,6 +57,8 @@ public class WeddingUI : UIController {
 		base.Start ();
 		// Other level scripts reach this level through _instance, so it is set in Start.
 		_instance = this;
+		// Subscribed once, so each opening of a panel plays its prompt once.
+		secondTool.OnPopTools += PlaySoundEffect;
 		archCount = 0;
 		flowerCount = 0;
 		carpetCount = 0;
@@ -278,9 +280,6 @@ public class WeddingUI : UIController {
 	{
 		toolsPlate.hideTools (0f);
 		secondTool.ShowSecondTool (name);
-		// Subscribed on each call, so each opening adds another handler and the voice line may
-		// repeat.
-		secondTool.OnPopTools += PlaySoundEffect;
 		secondTool.popTools ();
 
 

@@ -51,6 +51,14 @@ public abstract class GameTest : IDisposable
         SceneManager.Build(build);
     }
 
+    /// <summary>
+    /// How often text was printed since the log had the given length.
+    /// </summary>
+    protected int Count(string text, int since)
+    {
+        return Log.Substring(since).Split(text).Length - 1;
+    }
+
     protected static void Frames(float seconds)
     {
         EngineLoop.Run(seconds);

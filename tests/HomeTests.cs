@@ -218,6 +218,9 @@ public class MapTests : GameTest
             if (visit == 3)
             {
                 TouchScreen.Tap(MapScenes.Shown<RateUS>().rate.gameObject);
+                // The store page of the game whose purchase ids this build uses.
+                string levels = GameConfigs.GetIAPID(GameConfigs.IAP_ITEM_LEVELS_KEY);
+                Assert.Contains("would open market://details?id=" + levels.Remove(levels.LastIndexOf('.')) + "\n", Log.Replace("\r", ""));
                 Frames(0.4f);
                 Assert.True(map.moreGame.gameObject.activeSelf);
                 Assert.True(UnlockManager.instance.GetRateused());

@@ -9,6 +9,8 @@ public class Level2Tests : GameTest
     static readonly Vector3 Face = new Vector3(0, 1, 0);
     static readonly Vector3 Tray = new Vector3(-7.89f, -3, 0);
     static readonly Vector3[] Corners = { new Vector3(-0.5f, -0.5f), new Vector3(0.5f, -0.5f), new Vector3(-0.5f, 0.5f), new Vector3(0.5f, 0.5f) };
+    // Twelve points over the corners' square: the peel passes 90% at the eleventh.
+    static readonly Vector3[] Grid = Enumerable.Range(0, 12).Select(i => new Vector3(i % 4 / 3f - 0.5f, i / 4 / 2f - 0.5f)).ToArray();
     Transform m_canvas;
     SpaUI spa;
     CleanTool brows;
@@ -52,11 +54,11 @@ public class Level2Tests : GameTest
         return group;
     }
 
-    // A face-sized area whose children are the check points at the corners.
-    Transform Area(string name)
+    // A face-sized area whose children are the check points.
+    Transform Area(string name, Vector3[] points)
     {
         Transform group = Group(name, 3, Vector3.zero);
-        foreach (Vector3 p in Corners)
+        foreach (Vector3 p in points)
         {
             new GameObject("point").transform.SetParent(group.GetChild(0), false);
             group.GetChild(0).GetChild(group.GetChild(0).childCount - 1).localPosition = p;
@@ -122,9 +124,9 @@ public class Level2Tests : GameTest
         creams = cream.collidersContainer.GetComponentsInChildren<Collider2D>();
 
         paint = Tool<FacePaintTool>(m_canvas, "paint", true);
-        paint.collidersContainer = Area("paintArea");
+        paint.collidersContainer = Area("paintArea", Corners);
         peel = Tool<CleanFacialMaskTool>(tools, "tool7", true);
-        peel.collidersContainer = Area("peelArea");
+        peel.collidersContainer = Area("peelArea", Grid);
         peel.facePaintCanva = paint.paintCanva = SceneBuilder.Add<RenderTexturePainter>(m_canvas);
         peel.gameObject.SetActive(false);
         spa.tool7 = peel.gameObject;
@@ -212,10 +214,10 @@ public class Level2Tests : GameTest
         Assert.Contains("toolDone-------------------->tool\n", Log.Replace("\r", ""));
 
         Drag(needle, spots.Select(s => Stay(At(s), 1)).ToArray());
-        Frames(2);
+        Frames(1.6f);
         Assert.Contains("girl plays animation lv2_happy", Log);
         Drag(acne, spots.Select(s => Stay(At(s), 1)).ToArray());
-        Frames(1.1f);
+        Frames(2);
         Assert.All(spots, s => Assert.Equal(Vector3.zero, s.transform.localScale));
 
         Vector3[] foams = cleanser.checkData.checkPoints.Take(3).Select(p => Face + (Vector3)p).ToArray();
@@ -226,9 +228,13 @@ public class Level2Tests : GameTest
         Assert.True(shower.gameObject.activeSelf);
         Drag(shower, Stay(foams[0], 2), Stay(foams[1], 1));
         Assert.Equal(2 / 3f, spa.slider.value, 3);
-        Drag(shower, Stay(foams[2], 1));
+        int since = Log.Length;
+        // The finger rests on the last foam after it is washed: the shower finishes once.
+        Drag(shower, Stay(foams[2], 4));
         Frames(0.6f);
         Assert.Equal(0, cleanser.foamAddContainer.childCount);
+        Assert.Equal(1, Count("plays Sound/UI/shiny", since));
+        Assert.Equal(1, Count("plays animation lv2_happy", since));
 
         Drag(cream, creams.Select(s => Stay(At(s), 6)).ToArray());
         Assert.Equal(0, creams[0].GetComponent<SpriteRenderer>().color.a);
@@ -250,9 +256,12 @@ public class Level2Tests : GameTest
         Assert.False(maskTool.gameObject.activeSelf);
         Assert.Equal(363, spa.toolsPlate.GetComponent<RectTransform>().anchoredPosition.x, 2);
         Assert.Equal(1, UnlockManager.instance.GetUnlockMapLevel());
-        Drag(peel, Corners.Select(p => Stay(Face + p, 1)).ToArray());
+        since = Log.Length;
+        Drag(peel, Grid.Select(p => Stay(Face + p, 1)).ToArray());
         Assert.DoesNotContain(Color.white, paint.paintCanva.pixels);
         Frames(1);
+        Assert.Equal(1, Count("plays Sound/Common/Nice", since));
+        Assert.Equal(1, Count("plays Sound/UI/shiny", since));
         Assert.Equal(0, peel.freckle.color.a, 3);
         Assert.Equal(3, UnlockManager.instance.GetUnlockMapLevel());
         Assert.Equal(6, Log.Split("toolDone").Length - 1);

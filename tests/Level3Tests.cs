@@ -224,12 +224,14 @@ public class Level3Tests : GameTest
         Assert.Equal(169 / 200f, m_ui.slider.value, 3);
         Assert.False(m_ui.isToolFinished("tool"));
         Assert.True(m_contour.dirty.activeSelf);
+        int since = Log.Length;
         Paint(m_contour, 84, 1);
         Assert.True(m_ui.isToolFinished("tool"));
         Assert.False(m_contour.dirty.activeSelf);
         Assert.False(m_ui.slider.gameObject.activeSelf);
         Assert.Contains("plays Sound/Common/perfect", Log);
         Frames(1f);
+        Assert.Equal(1, Count("plays Sound/UI/shiny", since));
         Vector3 rest = m_contour.transform.localPosition;
         Paint(m_contour, 0, 3);
         Assert.Equal(rest, m_contour.transform.localPosition);

@@ -181,6 +181,8 @@ public class Level6Tests : GameTest
         Decorate(4, 2);
         Assert.All(ui.chairs, c => Assert.Equal("chair/chair_2.png", c.sprite.name));
         Assert.Contains("plays Sound/UI/shiny", Log.Substring(seen));
+        // The third panel opened plays its prompt once.
+        Assert.Equal(1, Count("plays Sound/Common/Nice", seen));
         Assert.Equal(0, venue.localPosition.x, 2);
         Decorate(1, 2);
         Assert.Equal("carpet/carpet_2.png", ui.carpet[0].sprite.name);

@@ -287,7 +287,9 @@ public class PartsTests : GameTest
             ui.GetComponent<GameUIManager>().canvas.referenceResolution = new Vector2(1920, 1080);
             button = Child<UIButton>(canvas, "button").transform;
             button.localScale = new Vector3(2, 2, 1);
-            view = Child<ViewEffect>(canvas, "view", 1, 2);
+            // Under a parent away from the origin, the view still lands where it was placed.
+            Transform offset = Child<CanvasGroup>(canvas, "offset", 3, 0).transform;
+            view = Child<ViewEffect>(offset, "view", 4, 1);
             view.effectTarget = view.transform;
             scroll = Child<ScrollViewAniamtion>(canvas, "scroll");
             scroll.content.anchoredPosition = new Vector2(-500, 0);
@@ -298,7 +300,7 @@ public class PartsTests : GameTest
         Assert.Contains("sl2 plays animation light (loop)", Log);
         Assert.True(star.localScale == Vector3.zero && button.localScale == Vector3.zero);
         Near(0.75f, ui.localScale.x);
-        At(1, 11, view.transform);
+        At(4, 10, view.transform);
         Frames(0.65f);
         Near(0.5f, star.localScale.x, 0.1f);
         Near(1.13f, tool.localScale.x, 0.03f);
@@ -309,7 +311,7 @@ public class PartsTests : GameTest
         Near(2.4f, button.localScale.x);
         Frames(0.3f);
         Near(2, button.localScale.x);
-        At(1, 2, view.transform);
+        At(4, 1, view.transform);
         Assert.Equal(-500, scroll.content.anchoredPosition.x);
         Frames(1.4f);
         Near(1, tool.localScale.x);
