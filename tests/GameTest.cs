@@ -52,6 +52,18 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// A level's UI script under the canvas, with its plate of six tools.
+    /// </summary>
+    protected static T LevelUI<T>(Transform canvas) where T : UIController
+    {
+        T ui = new GameObject(typeof(T).Name).AddComponent<T>();
+        ui.transform.SetParent(canvas, false);
+        ui.m_toolsTotalCount = 6;
+        ui.toolsPlate = SceneBuilder.Add<ToolsPlate>(canvas);
+        return ui;
+    }
+
+    /// <summary>
     /// How often text was printed since the log had the given length.
     /// </summary>
     protected int Count(string text, int since)

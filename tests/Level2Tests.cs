@@ -70,10 +70,7 @@ public class Level2Tests : GameTest
     void BuildSpa()
     {
         m_canvas = SceneBuilder.Roots().transform;
-        spa = new GameObject("SpaUI").AddComponent<SpaUI>();
-        spa.transform.SetParent(m_canvas, false);
-        spa.m_toolsTotalCount = 6;
-        spa.toolsPlate = SceneBuilder.Add<ToolsPlate>(m_canvas);
+        spa = LevelUI<SpaUI>(m_canvas);
         Transform tools = spa.toolsPlate.transform;
 
         Plate plate = new GameObject("plate").AddComponent<Plate>();
@@ -264,7 +261,7 @@ public class Level2Tests : GameTest
         Assert.Equal(1, Count("plays Sound/UI/shiny", since));
         Assert.Equal(0, peel.freckle.color.a, 3);
         Assert.Equal(3, UnlockManager.instance.GetUnlockMapLevel());
-        Assert.Equal(6, Log.Split("toolDone").Length - 1);
+        Assert.Equal(6, Count("toolDone", 0));
         Frames(5);
         Assert.Equal("Loading", SceneManager.GetActiveScene().name);
         Assert.Contains("AudioSource plays Sound/UI/magicfinish", Log);

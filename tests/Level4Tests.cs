@@ -20,10 +20,7 @@ public class Level4Tests : GameTest
     void BuildLevel()
     {
         Transform canvas = SceneBuilder.Roots().transform;
-        ui = new GameObject("DressUpUI").AddComponent<DressUpUI>();
-        ui.transform.SetParent(canvas, false);
-        ui.m_toolsTotalCount = 6;
-        ui.toolsPlate = SceneBuilder.Add<ToolsPlate>(canvas);
+        ui = LevelUI<DressUpUI>(canvas);
         ui.secondTool = new GameObject("SecondTools").AddComponent<SecondTools>();
         ui.secondTool.transform.SetParent(canvas, false);
         ui.secondTool.canvas = canvas.gameObject.AddComponent<CanvasScaler>();
@@ -163,12 +160,12 @@ public class Level4Tests : GameTest
         Pick(Hair, 2);
         Ok(Hair);
         Frames(1);
-        int swings = Log.Split("RopeSwing").Length;
+        int seen = Log.Length;
         TouchScreen.Tap(tools[Hair].gameObject);
         Frames(2.1f);
         Assert.False(panels[Hair].gameObject.activeSelf);
         Assert.Equal(363, ui.toolsPlate.GetComponent<RectTransform>().anchoredPosition.x, 2);
-        Assert.Equal(swings, Log.Split("RopeSwing").Length);
+        Assert.Equal(0, Count("RopeSwing", seen));
         Assert.Equal("hair/hair_2.png", role.hair_dress.sprite.name);
         Assert.Equal(2, Singleton<GameManager>.Instance.hairIndex);
         Open(Necklace);

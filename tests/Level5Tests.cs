@@ -23,10 +23,7 @@ public class Level5Tests : GameTest
     void BuildLevel()
     {
         Transform canvas = SceneBuilder.Roots().transform;
-        ui = new GameObject("WeddingRingUI").AddComponent<WeddingRingUI>();
-        ui.transform.SetParent(canvas, false);
-        ui.m_toolsTotalCount = 6;
-        ui.toolsPlate = SceneBuilder.Add<ToolsPlate>(canvas);
+        ui = LevelUI<WeddingRingUI>(canvas);
         ui.secondTool = new GameObject("SecondTools").AddComponent<SecondTools>();
         ui.secondTool.transform.SetParent(canvas, false);
         ui.box = Part(canvas, "box", 7, 0);

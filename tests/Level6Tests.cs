@@ -23,10 +23,7 @@ public class Level6Tests : GameTest
     void BuildLevel()
     {
         Transform canvas = SceneBuilder.Roots().transform;
-        ui = new GameObject("WeddingUI").AddComponent<WeddingUI>();
-        ui.transform.SetParent(canvas, false);
-        ui.m_toolsTotalCount = 6;
-        ui.toolsPlate = SceneBuilder.Add<ToolsPlate>(canvas);
+        ui = LevelUI<WeddingUI>(canvas);
         ui.secondTool = new GameObject("SecondTools").AddComponent<SecondTools>();
         ui.secondTool.transform.SetParent(canvas, false);
         venue = new GameObject("venue").transform;
@@ -239,7 +236,7 @@ public class Level6Tests : GameTest
         Assert.Contains("plays Sound/Ending/Adam/1 - Oh, that’s my girl", Log);
         Assert.Equal(left - 17, dialog.localPosition.x, 2);
         Assert.Equal(-1, ending.dialogBg.localScale.x);
-        Assert.Equal(8, Log.Split("plays Sound/Ending/").Length - 1);
+        Assert.Equal(8, Count("plays Sound/Ending/", 0));
         Assert.False(game.gameFinish);
         Frames(4.1f);
         Assert.False(ending.text.gameObject.activeSelf);
