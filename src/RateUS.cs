@@ -14,7 +14,10 @@ public class RateUS : PopWindow
     {
         base.Start();
         string id = GameConfigs.GetIAPID(GameConfigs.IAP_ITEM_ALL_KEY);
-        url = "market://details?id=" + id.Substring(0, id.LastIndexOf('.'));
+        if (id.Length > 0)
+        {
+            url = "market://details?id=" + id.Substring(0, id.LastIndexOf('.'));
+        }
         rate.onClick.AddListener(() =>
         {
             Application.OpenURL(url);

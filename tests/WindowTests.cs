@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -296,12 +298,14 @@ public class WindowTests : GameTest
     public void IapIdsFollowTheStoreCode()
     {
         string[] keys = { "IAPID_ALL", "IAPID_LEVELS", "IAPID_DECORATION", "IAPID_NOADS", "IAPID_OTHER" };
-        string[] items = { "unlockall", "levels", "decorations", "noads" };
-        Assert.Equal(items.Select(i => "net.velriren.nerdygirl_bride." + i).Append(""), keys.Select(GameConfigs.GetIAPID));
+        string[] items = { "ALL", "PACK_LEVEL", "PACK_DECORATION", "PACK_NOADS" };
+        Func<string, IEnumerable<string>> ids = store => items.Select(i => (string)typeof(GameConfigs)
+            .GetField("IAPID_" + i + "_" + store, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Append("");
+        Assert.Equal(ids("AM"), keys.Select(GameConfigs.GetIAPID));
         plugins.IapManagerAndroid.platformCode = 32;
         try
         {
-            Assert.Equal(items.Select(i => "net.velriren.nerdy_girl_bride." + i).Append(""), keys.Select(GameConfigs.GetIAPID));
+            Assert.Equal(ids("GP"), keys.Select(GameConfigs.GetIAPID));
         }
         finally
         {
