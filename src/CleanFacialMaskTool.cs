@@ -44,7 +44,7 @@ public class CleanFacialMaskTool : CollisionTriggerTool
 			// Only the first enabled collider under the tool is checked each frame.
 			if (col.enabled)
 			{
-				checkPoint(col, m_drag.triggerPos.position);
+				checkPoint(col, (m_drag.triggerPos != null ? m_drag.triggerPos : m_drag.dragTarget).position);
 				break;
 			}
 		}

@@ -158,6 +158,10 @@ public class ExerciseUI : UIController {
         if (M_BICYCLE_FINISHED && M_RUN_FINISHED && !M_SWEAT_FINISHED)
         {
             sweat.SetActive(true);
+        }
+
+        if (M_BICYCLE_FINISHED)
+        {
             CheckFinish("bicycle");
             bicycleBtn.enabled = false;
         }

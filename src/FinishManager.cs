@@ -12,16 +12,15 @@ public class FinishManager : MonoBehaviour {
     public Transform UIEffect;
     private void Start() {
         OK = GetComponent<Button>();
+        // Added once, so each click's finishTool plays one sparkle.
+        tool.OnFinished += (BaseTool tool) => {
+            AudioManager.Instance.PlaySoundEffect("Sound/UI/shiny", 1, 0);
+            GameObject effect = Instantiate(Resources.Load<GameObject>("Particle/1toolstar"));
+            effect.transform.SetParent(GameObject.Find("/Canvas").transform, false);
+            effect.transform.position = UIEffect.position;
+        };
         OK.onClick.AddListener(() => {
             DressUpUI._instance.HideSecondPanel();
-            // The handler is added before finishTool so it catches that call's OnFinished; each
-            // click adds another handler.
-            tool.OnFinished += (BaseTool tool) => {
-                AudioManager.Instance.PlaySoundEffect("Sound/UI/shiny", 1, 0);
-                GameObject effect = Instantiate(Resources.Load<GameObject>("Particle/1toolstar"));
-                effect.transform.SetParent(GameObject.Find("/Canvas").transform, false);
-                effect.transform.position = UIEffect.position;
-            };
             tool.finishTool();
             DressUpUI._instance.CheckFinish(tool.gameObject.name);
         });

@@ -33,6 +33,11 @@ public class HomePageManager : BasePageManager
             AudioManager.Instance.PlayBgMusic(bgMusic,true);
         }
     }
+    private void OnDestroy()
+    {
+        PluginManager.Instance.OnAdsRemoveHandler -= PlayBGMHandler;
+        PluginManager.Instance.OnAdsShowHandler -= StopBGMHandler;
+    }
     // Update is called once per frame
     void Update()
     {

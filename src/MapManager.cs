@@ -54,6 +54,10 @@ public class MapManager : BasePageManager {
             AudioManager.Instance.PlayBgMusic(bgMusic, true);
         }
     }
+    void OnDestroy() {
+        PluginManager.Instance.OnAdsRemoveHandler -= PlayBGMHandler;
+        PluginManager.Instance.OnAdsShowHandler -= StopBGMHandler;
+    }
 	protected override void Start() {
 		// Assigned in Start, so scripts reading _instance before this runs get the previous value
 		// or null.
@@ -75,13 +79,13 @@ public class MapManager : BasePageManager {
         
         layPen.SetActive(true);
         drawPen.SetActive(false); 
+		// A checked toggle means sound off, hence the negation. ClickSound uses the same
+		// inversion. Set before its listener is added, so opening the map plays no click.
+		soundToggle.isOn = !GameData.Instance.AudioOn;
 		InitLevelBtn();
 		InitMapBtn();
         initCircle();
 		UIButton.ShowUIButton();
-		// A checked toggle means sound off, hence the negation. ClickSound uses the same
-		// inversion.
-		soundToggle.isOn = !GameData.Instance.AudioOn;
         // Once MaxAvailableId reaches 6, the resting pen stays hidden.
         if (GameData.Instance.MaxAvailableId >= 6)
         {
@@ -284,6 +288,11 @@ public class MapManager : BasePageManager {
 
     IEnumerator ChangScene(string sceneName, float delay)
     {
+        // Every level button stops at the first tap, so only one load starts.
+        foreach (Button btn in levelBtns)
+        {
+            btn.enabled = false;
+        }
         yield return new WaitForSeconds(delay);
         // Clearing HomeTOMap lets the next map visit show banners.
         Singleton<GameManager>.Instance.HomeTOMap = false;

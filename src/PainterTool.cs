@@ -34,12 +34,13 @@ public class PainterTool : CollisionTriggerTool
 
     protected override void OnToolHover(Collider2D[] hoverObjs)
     {
-        // Only the first enabled hovered collider is checked per call.
+        // Only the first enabled hovered collider is checked per call, at the trigger point or,
+        // without one, at the drag target.
         foreach (Collider2D c in hoverObjs)
         {
             if (c.enabled)
             {
-                checkPoint(c, m_drag.triggerPos.position);
+                checkPoint(c, (m_drag.triggerPos != null ? m_drag.triggerPos : m_drag.dragTarget).position);
                 break;
             }
         }
@@ -57,6 +58,13 @@ public class PainterTool : CollisionTriggerTool
     {
         base.OnDragToolEnd(drag, eventData);
         paintCanva.EndDraw();
+    }
+
+    public override void ResetStatus()
+    {
+        base.ResetStatus();
+        pointsDictionary.Clear();
+        m_coverCount = 0;
     }
 
     public void SetPaintTexture(Texture tex)

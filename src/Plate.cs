@@ -143,6 +143,7 @@ public class Plate : MonoBehaviour {
 		seq.Append (transform.transform.DOMoveX (desinationX, 0.5f).SetEase (Ease.InBack));
 		seq.Append (transform.DOMoveX (desinationX + detailDuration, 0.2f));
 		seq.Append (transform.DOMoveX (desinationX, 0.1f));
+		seq.SetTarget (transform);
 			// isShowEnd turns true only after the bounce finishes, and after OnShowEnd runs.
 			seq.Play ().OnComplete (() => {
 										if (OnShowEnd != null)
@@ -159,8 +160,9 @@ public class Plate : MonoBehaviour {
 			return;
 
 		m_isShowing = false;
-		// Contents are cleared only when the slide-out finishes, so they leave the screen with the
-		// tray.
+		// Stops a slide-in still running, so its show never ends. Contents are cleared only when
+		// the slide-out finishes, so they leave the screen with the tray.
+		transform.DOKill ();
 		transform.DOMoveX (hideX, 1f).OnComplete (() => {
 				removePlateContents();
 		});
@@ -217,11 +219,12 @@ public class Plate : MonoBehaviour {
 				placseOb.transform.position = new Vector3(spritePosition.x, spritePosition.y + 1.5f, spritePosition.z); 
 				placseOb.transform.DOMove (spritePosition, 0.5f).OnComplete (() => {													
 					m_startRotate = false;
-					// The spin is cleared on landing so the sprite rests upright.
-					m_currentSprite.localEulerAngles = Vector3.zero;
+					// The spin is cleared on landing so the sprite rests upright; each landing
+					// calls its own setEnd.
+					placseOb.transform.localEulerAngles = Vector3.zero;
 					m_currentSprite = null;
-					if (OnSetSpriteEnd != null)
-						OnSetSpriteEnd ();
+					if (setEnd != null)
+						setEnd ();
 				});
 			}
 			else

@@ -37,6 +37,8 @@ public class Pustule : MonoBehaviour {
 	
 	public void reset()
 	{
+		// A pending Inflam would turn the reset spot inflamed.
+		StopAllCoroutines ();
 		transform.DOKill ();
 		transform.localScale = Vector3.one;
 		m_pustuleType = PustuleType.Normal;

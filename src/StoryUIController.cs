@@ -44,6 +44,8 @@ public class StoryUIController : MonoBehaviour
 		skipBtn.onClick.AddListener(delegate()
 		{
 			AudioManager.Instance.PlaySoundEffect( "Sound/UI/button",1.0f,0);
+			// Ends the dialogue and its own scene change, so only this one loads.
+			StopAllCoroutines();
 			StartCoroutine(ChangeScene(0.0f));
 			skipBtn.enabled = false;
 			// Stops the dialogue voice still playing when the player skips.

@@ -19,8 +19,10 @@ public class TapBegin : MonoBehaviour
     public void ShowTap()
     {
         gameObject.SetActive(true);
-        // Kills earlier tweens first, so calling this again does not stack pulse loops on content.
+        // Kills earlier tweens first, so calling this again does not stack pulse loops on content;
+        // the pulse starts again from full size.
         content.DOKill();
+        content.localScale = Vector3.one;
         AudioManager.Instance.PlaySoundEffect("Sound/Training/hannah12");
         content.DOScale(Vector3.one * 0.8f, 0.5f).SetLoops(-1, LoopType.Yoyo);
     }

@@ -36,6 +36,7 @@ public class UIButton : MonoBehaviour
         var seq = DOTween.Sequence();
         seq.Append(transform.DOScale(m_localScale * toScale1, 0.5f));
         seq.Append(transform.DOScale(m_localScale, 0.2f));
+        seq.SetTarget(transform);
         seq.SetDelay(delay).Play().OnComplete(()=>{
             //show done
         });

@@ -166,9 +166,10 @@ public class UIController : MonoBehaviour
     public virtual void levelDone()
     {
 
-        // The finish sounds and particles play only while m_isLevelDone is false.
+        // The finish sounds and particles play once, until replay clears m_isLevelDone.
         if (!m_isLevelDone)
         {
+            m_isLevelDone = true;
             AudioManager.Instance.PlaySoundEffect("Sound/UI/magicfinish", 1f, 1f);
             AudioManager.Instance.PlaySoundEffect("Sound/UI/heart", 1f, 1f);
             GameObject obj = (GameObject)(Instantiate(Resources.Load<GameObject>("Particle/particles_finishlevel")));

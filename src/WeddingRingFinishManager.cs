@@ -12,18 +12,17 @@ public class WeddingRingFinishManager : MonoBehaviour {
     void Start()
     {
         OK=GetComponent<Button>();
+        // Subscribed once, so the sparkle plays once for each finishTool.
+        tool.OnFinished+=(BaseTool tool)=>{
+            AudioManager.Instance.PlaySoundEffect("Sound/UI/shiny",1,0f);
+            GameObject particle=GameObject.Instantiate(
+            Resources.Load<GameObject>("Particle/1toolstar"));
+            particle.transform.SetParent(GameObject.Find("/Canvas").transform,false);
+            particle.transform.position=UIEffect.position;
+        };
         OK.onClick.AddListener(()=>{
             WeddingRingUI._instance.HideSecondPanel();
             WeddingRingUI._instance.CheckFinish(tool.gameObject.name);
-            // Subscribed before finishTool so the sparkle plays when this call finishes; each
-            // click adds another handler.
-            tool.OnFinished+=(BaseTool tool)=>{
-                AudioManager.Instance.PlaySoundEffect("Sound/UI/shiny",1,0f);
-                GameObject particle=GameObject.Instantiate(
-                Resources.Load<GameObject>("Particle/1toolstar"));
-                particle.transform.SetParent(GameObject.Find("/Canvas").transform,false);
-                particle.transform.position=UIEffect.position;
-            };
             tool.finishTool ();
             tool.GetComponent<UGUIDrag> ().enabled=false;
             tool.SetDragEnable (false);

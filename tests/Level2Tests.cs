@@ -120,9 +120,9 @@ public class Level2Tests : GameTest
         cream.collidersContainer = Group("cream", 0.5f, new Vector3(-0.8f, 0.2f), new Vector3(0.8f, 0.2f));
         creams = cream.collidersContainer.GetComponentsInChildren<Collider2D>();
 
-        paint = Tool<FacePaintTool>(m_canvas, "paint", true);
+        paint = Tool<FacePaintTool>(m_canvas, "paint");
         paint.collidersContainer = Area("paintArea", Corners);
-        peel = Tool<CleanFacialMaskTool>(tools, "tool7", true);
+        peel = Tool<CleanFacialMaskTool>(tools, "tool7");
         peel.collidersContainer = Area("peelArea", Grid);
         peel.facePaintCanva = paint.paintCanva = SceneBuilder.Add<RenderTexturePainter>(m_canvas);
         peel.gameObject.SetActive(false);
@@ -297,12 +297,14 @@ public class Level2Tests : GameTest
     public void EyebrowHairGoesBackWhenDroppedOffThePlate()
     {
         Ready();
-        Drag(brows, Stay(At(hairs[0]), 1), Stay(new Vector3(4, -3, 0), 45));
+        // Let go before the plate has slid in: it slides out and its show never ends.
+        Drag(brows, Stay(At(hairs[0]), 1), Stay(new Vector3(4, -3, 0), 30));
         Assert.True(hairs[0].gameObject.activeSelf);
         Assert.True(hairs[0].enabled);
         Assert.Equal(CleanTool.CleanStep.CleanEnd, brows.cleanStep);
         Frames(1.2f);
         Assert.Equal(-9.89f, brows.plate.transform.position.x, 2);
+        Assert.False(brows.plate.isShowEnd);
         Assert.Equal("tweezers", brows.tool_default_Image.sprite.name);
         Drag(brows, Stay(At(hairs[0]), 1), Stay(Tray, 45));
         Assert.False(hairs[0].gameObject.activeSelf);

@@ -271,8 +271,13 @@ public class WindowTests : GameTest
         unlock.SetUnlockMapLevel(4);
         unlock.SetUnlockMapLevel(2);
         Assert.Equal(4, unlock.GetUnlockMapLevel());
+        UnlockManager.currentLv = 3;
+        unlock.SaveCurrentlv();
         unlock.ResetMapLevel();
         Assert.Equal(1, unlock.GetUnlockMapLevel());
+        // The reset level is what the next launch reads.
+        unlock.Init();
+        Assert.Equal(1, UnlockManager.currentLv);
     }
 
     [Fact]

@@ -9,6 +9,7 @@ namespace DG.Tweening
         readonly List<Tween> m_children = new List<Tween>();
         readonly List<float> m_at = new List<float>();
         float m_end;
+        object m_target;
 
         internal Sequence()
         {
@@ -16,7 +17,7 @@ namespace DG.Tweening
         }
 
         internal override float Duration { get { return m_end; } }
-        internal override object Target { get { return null; } }
+        internal override object Target { get { return m_target; } }
 
         internal override bool TargetGone
         {
@@ -29,6 +30,13 @@ namespace DG.Tweening
             m_children.Add(t);
             m_at.Add(m_end);
             m_end += t.Length;
+            return this;
+        }
+
+        // DOKill on the target then stops the whole sequence.
+        public Sequence SetTarget(object target)
+        {
+            m_target = target;
             return this;
         }
 
