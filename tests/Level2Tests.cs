@@ -263,10 +263,8 @@ public class Level2Tests : GameTest
         Assert.Equal(3, UnlockManager.instance.GetUnlockMapLevel());
         Assert.Equal(6, Count("toolDone", 0));
         Frames(5);
-        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
         Assert.Contains("AudioSource plays Sound/UI/magicfinish", Log);
-        Frames(3.2f);
-        Assert.Equal("Map", SceneManager.GetActiveScene().name);
+        LoadsThrough("Map");
         Assert.DoesNotContain("Error", Log);
     }
 

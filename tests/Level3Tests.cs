@@ -32,17 +32,14 @@ public class Level3Tests : GameTest
         Build(() =>
         {
             Transform canvas = SceneBuilder.Roots().transform;
-            ToolsPlate plate = SceneBuilder.Add<ToolsPlate>(canvas);
+            m_ui = LevelUI<MakeUpUI>(canvas);
+            ToolsPlate plate = m_ui.toolsPlate;
             m_contour = Tool<ContourTool>(plate.transform, "tool", -7.5f);
             for (int i = 0; i < 5; i++)
             {
                 m_brushes[i] = Tool<BrushTool>(plate.transform, Names[i], -4.5f + 3 * i);
                 m_brushes[i].paintType = (PaintType)i;
             }
-            m_ui = new GameObject("MakeUpUI").AddComponent<MakeUpUI>();
-            m_ui.transform.SetParent(canvas, false);
-            m_ui.toolsPlate = plate;
-            m_ui.m_toolsTotalCount = 6;
             m_ui.eyeShadow = m_brushes[0];
             m_ui.lipStick = m_brushes[1];
             m_ui.tool3 = m_brushes[2];
