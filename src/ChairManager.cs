@@ -7,21 +7,21 @@ using DG.Tweening;
 /// </summary>
 public class ChairManager : MonoBehaviour {
 	public Transform gameUI;
-	List<string> ChairName=new List<string>();
+	List<string> chairNames=new List<string>();
 	public WeddingTool tool;
 	public static ChairManager _instance;
 	
 	void Start () {
 		_instance=this;
 	}
-	public void CheckFininsh(string name)
+	public void CheckFininsh(string chairName)
 	{
 		// Duplicate names are ignored, so placing one chair twice does not count twice.
-		if(!ChairName.Contains(name))
+		if(!chairNames.Contains(chairName))
 		{
-			ChairName.Add(name);
+			chairNames.Add(chairName);
 		}
-		if(ChairName.Count>=4)
+		if(chairNames.Count>=4)
 		{
 			// Uses >=, so later calls finish the tool again.
 			tool.finishTool ();

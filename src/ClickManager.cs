@@ -7,14 +7,14 @@ using DG.Tweening;
 /// </summary>
 public class ClickManager : MonoBehaviour {
 
-	Toggle button;
+	Toggle toggle;
 
 	public int index;
 	public GameObject Ok;
 	// Use this for initialization
 	void Start () {
-		button = GetComponent<Toggle>();
-		button.onValueChanged.AddListener(delegate(bool isOn) {
+		toggle = GetComponent<Toggle>();
+		toggle.onValueChanged.AddListener(delegate(bool isOn) {
 			// The OK button scales up on every change, including when the toggle turns off.
 			Ok.transform.DOScale(1,1);
 			if(isOn)

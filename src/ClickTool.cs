@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 public class ClickTool : MonoBehaviour {
-   private Toggle button;
+   private Toggle toggle;
     public int index;
     public GameObject Ok;
     public ClickType type;
@@ -18,8 +18,8 @@ public class ClickTool : MonoBehaviour {
         Diamond
     }
     void Start () {
-        button = GetComponent<Toggle>();
-        button.onValueChanged.AddListener((isOn) => {
+        toggle = GetComponent<Toggle>();
+        toggle.onValueChanged.AddListener((isOn) => {
             // Runs on deselection as well.
             Ok.transform.DOScale(1, 1f);
             if (isOn) {

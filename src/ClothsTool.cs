@@ -105,10 +105,10 @@ public class ClothsTool : CollisionTriggerTool
     }
 
     /// <summary>
-    /// isWear true means restoring a state saved in an earlier scene: no voice line, and particles
+    /// isRestoring true means restoring a state saved in an earlier scene: no voice line, and particles
     /// play after the move.
     /// </summary>
-    void OnWearSport(bool isWear) {
+    void OnWearSport(bool isRestoring) {
         SetDragEnable(false);
         SetTouchEnable(false);
         m_drag.enabled = false;
@@ -116,7 +116,7 @@ public class ClothsTool : CollisionTriggerTool
         clothBottom.gameObject.SetActive(true);
         clothBottom.sprite = bottomSpriteAfter;
 
-        if (!isWear)
+        if (!isRestoring)
         {
             sportGirl.SetActive(true);
             nerdyGirl.SetActive(false);
@@ -132,7 +132,7 @@ public class ClothsTool : CollisionTriggerTool
             });
         }
 
-        if (!isWear)
+        if (!isRestoring)
         {
             showToolParticles(Vector3.zero);
         }

@@ -13,7 +13,7 @@ using Spine;
 /// </summary>
 public class ContourTool : PainterTool {
 
-    private bool isFinishWipe;
+    private bool isWiping;
     public GameObject dirty;
     int totalCount;
     float rateValue;
@@ -21,7 +21,7 @@ public class ContourTool : PainterTool {
         base.Start();
         rateValue = 85;
         totalCount = 0;
-        isFinishWipe = false;
+        isWiping = false;
     }
     public override void OnBeginDrag(PointerEventData eventData)
     {
@@ -39,11 +39,11 @@ public class ContourTool : PainterTool {
     protected override void checkPoint(Collider2D col,Vector3 trigerPos) {
         for (int i = 0; i < col.transform.childCount; i++) {
             Vector3 target = col.transform.GetChild(i).position;
-            String xi = target.x + "-" + target.y;
+            String key = target.x + "-" + target.y;
 
             // A point counts only if it lies within checkGridSize of the trigger position.
-            if (!pointsDictionary.ContainsKey(xi) && (Vector2.Distance(target, trigerPos) < checkGridSize)) {
-                pointsDictionary[xi] = true;
+            if (!pointsDictionary.ContainsKey(key) && (Vector2.Distance(target, trigerPos) < checkGridSize)) {
+                pointsDictionary[key] = true;
                 m_coverCount ++;
                 totalCount ++;
                 CheckSuccess();
@@ -65,9 +65,9 @@ public class ContourTool : PainterTool {
         if (percent >= rateValue) {
             // First time the rate reaches 85 percent: switch the canvas to erase mode and restart
             // counting for the wipe pass.
-            if (!isFinishWipe) {
+            if (!isWiping) {
                 m_coverCount = 0;
-                isFinishWipe = true;
+                isWiping = true;
                 paintCanva.isErase = true;
                 pointsDictionary.Clear();
                 rateValue = 85;

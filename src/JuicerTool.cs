@@ -41,11 +41,11 @@ public class JuicerTool : CollisionTriggerTool
         if (hoverObjs!=null && JuicerManager._instance == null)
         {
             paritcleTrans = hoverObjs[0].transform;
-            JuicerManager tool = Singleton<PopWindowMgr>.Instance.Open<JuicerManager>("Juicer", WindowAnimationType.ScaleFromCenter, null, null, null, false);
-            tool.FinishEvent += ClosePanel;
+            JuicerManager juicer = Singleton<PopWindowMgr>.Instance.Open<JuicerManager>("Juicer", WindowAnimationType.ScaleFromCenter, null, null, null, false);
+            juicer.FinishEvent += StartDrinking;
             if (firstShow)
             {
-                tool.ShowMaskAndFinger();
+                juicer.ShowMaskAndFinger();
                 firstShow = false;
             }
         }
@@ -78,7 +78,7 @@ public class JuicerTool : CollisionTriggerTool
         } 
     }
 
-    void ClosePanel()
+    void StartDrinking()
     {
         m_drag.canDrag = false;
         m_drag.enabled = false;

@@ -103,7 +103,7 @@ public class MakeUpUI : UIController {
     /// <summary>
     /// girlEnd chooses which line is shown; both branches flip the dialog background the same way.
     /// </summary>
-    IEnumerator PlaySound(bool start) {
+    IEnumerator PlaySound(bool startGame) {
         yield return new WaitForSeconds(delay_time);
         SetDialogState(true);
         if (girlEnd) {
@@ -117,7 +117,7 @@ public class MakeUpUI : UIController {
         AudioManager.Instance.PlaySoundEffect(soundPath, 1, 0);
         // Gives the voice line four seconds before the game begins.
         yield return new WaitForSeconds(4f);
-        if (start) {
+        if (startGame) {
             StartGame();
         }
     }

@@ -119,14 +119,14 @@ public class MapManager : BasePageManager {
         photoBtn.onClick.AddListener(() =>
         {
             AudioManager.Instance.PlaySoundEffect("Sound/UI/button36");
-            var botemboy = Singleton<PopWindowMgr>.Instance.Open<PhotoWindow>("PhotoWindow", WindowAnimationType.ScaleFromCenter);
-            botemboy.canvas = GetComponent<Canvas>();
-            botemboy.mask.SetActive(true);
+            var photoWindow = Singleton<PopWindowMgr>.Instance.Open<PhotoWindow>("PhotoWindow", WindowAnimationType.ScaleFromCenter);
+            photoWindow.canvas = GetComponent<Canvas>();
+            photoWindow.mask.SetActive(true);
         });
     }
     void ClickSound()
     {
-        bool isOn = !soundToggle.GetComponent<Toggle>().isOn;
+        bool isAudioOn = !soundToggle.GetComponent<Toggle>().isOn;
         // Cancels a pending delayed switch so rapid taps leave only the latest state.
         if (m_soundCoroutine != null)
         {
@@ -137,14 +137,14 @@ public class MapManager : BasePageManager {
         
         // Turning sound on applies at once and plays a click. Turning it off waits 0.5 s, so the
         // click the listener just played is heard first.
-        if (isOn)
+        if (isAudioOn)
         {
-            AudioManager.Instance.OnAudioChange(isOn);
+            AudioManager.Instance.OnAudioChange(isAudioOn);
             AudioManager.Instance.PlaySoundEffect("Sound/UI/button36");
         }
         else
         {
-            m_soundCoroutine = StartCoroutine(delayChangeSound(isOn));
+            m_soundCoroutine = StartCoroutine(delayChangeSound(isAudioOn));
         }
         
     }

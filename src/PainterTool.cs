@@ -50,8 +50,8 @@ public class PainterTool : CollisionTriggerTool
     {
         base.OnDragTool(drag, eventData);
         // Falls back to the drag target when no trigger point is set.
-        Transform tmp = m_drag.triggerPos != null ? m_drag.triggerPos : m_drag.dragTarget;
-        paintCanva.Drawing(Camera.main.WorldToScreenPoint(tmp.position));
+        Transform drawPoint = m_drag.triggerPos != null ? m_drag.triggerPos : m_drag.dragTarget;
+        paintCanva.Drawing(Camera.main.WorldToScreenPoint(drawPoint.position));
     }
 
     protected override void OnDragToolEnd(UGUIDrag drag, UnityEngine.EventSystems.PointerEventData eventData)

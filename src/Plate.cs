@@ -136,12 +136,12 @@ public class Plate : MonoBehaviour {
 
 		// Stops a hide tween that may still be running so both do not move the tray at once.
 		transform.DOKill ();
-		float detailDuration = 0.4f;
+		float bounceDistance = 0.4f;
 
 		Sequence seq = DOTween.Sequence ();
 		// Eases in past the stop, then nudges 0.4 outward and back for a small bounce.
 		seq.Append (transform.transform.DOMoveX (desinationX, 0.5f).SetEase (Ease.InBack));
-		seq.Append (transform.DOMoveX (desinationX + detailDuration, 0.2f));
+		seq.Append (transform.DOMoveX (desinationX + bounceDistance, 0.2f));
 		seq.Append (transform.DOMoveX (desinationX, 0.1f));
 		seq.SetTarget (transform);
 			// isShowEnd turns true only after the bounce finishes, and after OnShowEnd runs.
@@ -194,34 +194,34 @@ public class Plate : MonoBehaviour {
 
 			// Splits the width into capacity+1 gaps. With capacity 2 and width 3, slots sit 1 and
 			// 2 units from the left edge.
-			float deviceWidth = plateWidth/(m_capacy + 1);
-			float spriteX = desinationX - plateWidth/2 + deviceWidth * placeIndex;
+			float slotGap = plateWidth/(m_capacy + 1);
+			float spriteX = desinationX - plateWidth/2 + slotGap * placeIndex;
 			Vector3 spritePosition = new Vector3(spriteX, emptySprite.position.y, emptySprite.position.z );
-			GameObject	placseOb = GameObject.Instantiate(emptySprite.gameObject
+			GameObject	placedObject = GameObject.Instantiate(emptySprite.gameObject
 										, spritePosition
 										, emptySprite.rotation);
-			SpriteRenderer placeSpriteRenderer = placseOb.GetComponent<SpriteRenderer>();
+			SpriteRenderer placeSpriteRenderer = placedObject.GetComponent<SpriteRenderer>();
 			// With no renderer the clone stays where it was made, placeIndex does not advance and
 			// setEnd is never called.
 			if(placeSpriteRenderer == null)
 				return;
 
 			placeSpriteRenderer.sprite = placeSprite;
-			placseOb.transform.SetParent (spritesLayer);
+			placedObject.transform.SetParent (spritesLayer);
 
 			// sprite set with effect drop noraml , rotating while it drops
 
 			if(m_showSetSpriteEffect)
 			{
-				m_currentSprite = placseOb.transform;
+				m_currentSprite = placedObject.transform;
 				m_startRotate = true;
 				// modify the generate position first
-				placseOb.transform.position = new Vector3(spritePosition.x, spritePosition.y + 1.5f, spritePosition.z); 
-				placseOb.transform.DOMove (spritePosition, 0.5f).OnComplete (() => {													
+				placedObject.transform.position = new Vector3(spritePosition.x, spritePosition.y + 1.5f, spritePosition.z); 
+				placedObject.transform.DOMove (spritePosition, 0.5f).OnComplete (() => {													
 					m_startRotate = false;
 					// The spin is cleared on landing so the sprite rests upright; each landing
 					// calls its own setEnd.
-					placseOb.transform.localEulerAngles = Vector3.zero;
+					placedObject.transform.localEulerAngles = Vector3.zero;
 					m_currentSprite = null;
 					if (setEnd != null)
 						setEnd ();

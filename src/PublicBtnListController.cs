@@ -25,7 +25,7 @@ public class PublicBtnListController : MonoBehaviour
         };
         EventTriggerListener.Get(transform.Find("btn_home").gameObject).OnDown += (go, eventData) =>
         {
-            clickOutdoor();
+            clickHome();
         };
         EventTriggerListener.Get(m_soundBtn.gameObject).OnDown += (go, eventData) =>
         {
@@ -38,7 +38,7 @@ public class PublicBtnListController : MonoBehaviour
         Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter);
     }
 
-    private void clickOutdoor()
+    private void clickHome()
     {
         // Quitting is gated by m_clickEnable.
         if (m_clickEnable)

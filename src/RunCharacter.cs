@@ -27,8 +27,8 @@ public class RunCharacter : MonoBehaviour {
     private float m_leftTime;
 
     private SkeletonAnimation m_skeletonAnimation;
-    private string m_runSoundId1 = string.Empty;
-    private string m_runSoundId2 = string.Empty;
+    private string m_runningSoundId = string.Empty;
+    private string m_voiceSoundId = string.Empty;
 
     public bool runEnable
     {
@@ -126,22 +126,22 @@ public class RunCharacter : MonoBehaviour {
     {
         // The IDs act as a guard so the two looping tracks are started only once; stopSound clears
         // them.
-        if (string.IsNullOrEmpty(m_runSoundId1))
+        if (string.IsNullOrEmpty(m_runningSoundId))
         {
-            m_runSoundId1 = AudioManager.Instance.PlayMusic("Sound/Training/running", 1f, true, false);
-            m_runSoundId2 = AudioManager.Instance.PlayMusic("Sound/Training/hannah13", 1f, true, false);
+            m_runningSoundId = AudioManager.Instance.PlayMusic("Sound/Training/running", 1f, true, false);
+            m_voiceSoundId = AudioManager.Instance.PlayMusic("Sound/Training/hannah13", 1f, true, false);
         }
     }
 
     private void stopSound()
     {
-        if (!string.IsNullOrEmpty(m_runSoundId1))
+        if (!string.IsNullOrEmpty(m_runningSoundId))
         {
-            AudioManager.Instance.StopMusicByGUID(m_runSoundId1);
-            AudioManager.Instance.StopMusicByGUID(m_runSoundId2);
+            AudioManager.Instance.StopMusicByGUID(m_runningSoundId);
+            AudioManager.Instance.StopMusicByGUID(m_voiceSoundId);
 
-            m_runSoundId1 = string.Empty;
-            m_runSoundId2 = string.Empty;
+            m_runningSoundId = string.Empty;
+            m_voiceSoundId = string.Empty;
         }
     }
 

@@ -70,9 +70,9 @@ public class SecondTools : MonoBehaviour {
 	{
 		// Loads by Resources path, so the prefab must be under a Resources folder.
 		Transform secondToolPrefab = Resources.Load<Transform> (url);
-		Transform secondPaintTool = Instantiate (secondToolPrefab);
-		secondPaintTool.SetParent (transform,false);
-		return secondPaintTool;
+		Transform secondTool = Instantiate (secondToolPrefab);
+		secondTool.SetParent (transform,false);
+		return secondTool;
 	}
 
 	public void ShowSecondTool(string name)

@@ -95,21 +95,21 @@ public class SpaUI : UIController {
 		// later.
 		Vector3 offsetCenter = new Vector3(effectPos.x, effectPos.y, effectPos.z);
 		BaseTool tool = getTool("tool");
-		tool.OnFinished += delegate(BaseTool seconTool){
+		tool.OnFinished += delegate(BaseTool finishedTool){
 			showToolParticles(offsetCenter);
 		};
 		BaseTool tool2 = getTool ("tool2");
-		tool2.OnFinished += delegate(BaseTool seconTool){
+		tool2.OnFinished += delegate(BaseTool finishedTool){
 			RoleHappy ();
 			showToolParticles(offsetCenter);
 
 		};
 		BaseTool tool3 = getTool ("tool3");
-		tool3.OnFinished += delegate(BaseTool seconTool){
+		tool3.OnFinished += delegate(BaseTool finishedTool){
 			showToolParticles(offsetCenter);
 		};
 		BaseTool tool4 = getTool ("tool4");
-		tool4.OnFinished += delegate(BaseTool seconTool){
+		tool4.OnFinished += delegate(BaseTool finishedTool){
 			showToolParticles(offsetCenter);
 		};
 
@@ -146,7 +146,7 @@ public class SpaUI : UIController {
 		Vector3 effectPos = characterEffect.transform.position;
 		Vector3 offsetCenter = new Vector3(effectPos.x+1, effectPos.y, effectPos.z);
 
-		tool7.GetComponent<CleanFacialMaskTool> ().OnFinished += delegate(BaseTool seconTool){
+		tool7.GetComponent<CleanFacialMaskTool> ().OnFinished += delegate(BaseTool finishedTool){
 			showToolParticles(offsetCenter);
 		};
 		toolsPlate.popTools ();
@@ -164,7 +164,7 @@ public class SpaUI : UIController {
 		Vector3 effectPos = characterEffect.transform.position;
 		Vector3 offsetCenter = new Vector3(effectPos.x, effectPos.y, effectPos.z);
 
-		tool1.OnFinished += delegate(BaseTool seconTool){
+		tool1.OnFinished += delegate(BaseTool finishedTool){
 			showToolParticles(offsetCenter);
 		};
 	}

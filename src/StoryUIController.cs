@@ -30,7 +30,7 @@ public class StoryUIController : MonoBehaviour
 		EventHelper.sendScreenEvent("comb1.0_story", false);
 
 		// Must fill textArray before PlaySound reads from it.
-		AnimText();
+		FillDialogueLines();
 		text.gameObject.SetActive(false);
 		dialogBg.gameObject.SetActive(false);
 		AudioManager.Instance.PlayBgMusic(bgMusic,true);
@@ -152,7 +152,7 @@ public class StoryUIController : MonoBehaviour
 		StartCoroutine (ChangeScene(2.0f));
 	}
 
-	private void AnimText()
+	private void FillDialogueLines()
 	{
 		textArray[0] = "I'm so happy you are getting married to your childhood sweetheart.";
 		textArray[1] = "How’s your wedding? Everything OK?";

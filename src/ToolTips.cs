@@ -94,8 +94,8 @@ public class ToolTips : MonoBehaviour
         // Each direction adds 45° of z rotation, starting from 0 for FACE_BOTTOM. "dest" is pos
         // moved 0.1 back along the arrow.
         Vector3 dire_rotation = transform.rotation.eulerAngles;
-        //set duration
-        float duration = 0.1f;
+        //set move distance
+        float moveDistance = 0.1f;
         float moveTime = 0.25f;
 
         // FACE_DEFAULT matches no branch, so dest stays at pos and the arrow neither turns nor
@@ -103,42 +103,42 @@ public class ToolTips : MonoBehaviour
         if (dire == Direction.FACE_BOTTOM)
         {
             dire_rotation = new Vector3(0, 0, 0);
-            dest = new Vector3(pos.x, pos.y + duration, pos.z);
+            dest = new Vector3(pos.x, pos.y + moveDistance, pos.z);
         }
         else if (dire == Direction.FACE_BOTTOM_RIGHT)
         {
             dire_rotation = new Vector3(0, 0, 45);
-            dest = new Vector3(pos.x - duration, pos.y + duration, pos.z);
+            dest = new Vector3(pos.x - moveDistance, pos.y + moveDistance, pos.z);
         }
         else if (dire == Direction.FACE_RIGHT)
         {
             dire_rotation = new Vector3(0, 0, 90);
-            dest = new Vector3(pos.x - duration, pos.y, pos.z);
+            dest = new Vector3(pos.x - moveDistance, pos.y, pos.z);
         }
         else if (dire == Direction.FACE_TOP_RIGHT)
         {
             dire_rotation = new Vector3(0, 0, 135);
-            dest = new Vector3(pos.x - duration, pos.y - duration, pos.z);
+            dest = new Vector3(pos.x - moveDistance, pos.y - moveDistance, pos.z);
         }
         else if (dire == Direction.FACE_TOP)
         {
             dire_rotation = new Vector3(0, 0, 180);
-            dest = new Vector3(pos.x, pos.y - duration, pos.z);
+            dest = new Vector3(pos.x, pos.y - moveDistance, pos.z);
         }
         else if (dire == Direction.FACE_TOP_LEFT)
         {
             dire_rotation = new Vector3(0, 0, 225);
-            dest = new Vector3(pos.x + duration, pos.y - duration, pos.z);
+            dest = new Vector3(pos.x + moveDistance, pos.y - moveDistance, pos.z);
         }
         else if (dire == Direction.FACE_LEFT)
         {
             dire_rotation = new Vector3(0, 0, 270);
-            dest = new Vector3(pos.x + duration, pos.y, pos.z);
+            dest = new Vector3(pos.x + moveDistance, pos.y, pos.z);
         }
         else if (dire == Direction.FACE_BOTTOM_LEFT)
         {
             dire_rotation = new Vector3(0, 0, 315);
-            dest = new Vector3(pos.x + duration, pos.y + duration, pos.z);
+            dest = new Vector3(pos.x + moveDistance, pos.y + moveDistance, pos.z);
         }
 
         // Rotate is relative, so calling this twice on one tip adds the angles.

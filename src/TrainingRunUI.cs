@@ -145,10 +145,10 @@ public class TrainingRunUI : TrainningUI
         }
         // Stops the looping voice track by path as well; role.stopRun already stopped it by ID.
         AudioManager.Instance.StopMusicByPath("Sound/Training/hannah13");
-        StartCoroutine(BackHome());
+        StartCoroutine(BackToLevel1());
     }
 
-    private IEnumerator BackHome()
+    private IEnumerator BackToLevel1()
     {
         // The 2 second wait leaves time for the finish sound before the scene changes.
         yield return new WaitForSeconds(2f);

@@ -85,14 +85,14 @@ public class UIController : MonoBehaviour
         backMap.onClick.AddListener(() =>
         {
             AudioManager.Instance.PlaySoundEffect("Sound/UI/button");
-            BackWindow ww = Singleton<PopWindowMgr>.Instance.Open<BackWindow>("BackWindow", WindowAnimationType.ScaleFromCenter);
-            ww.SetBgAndClick(BackType.Map, levelname);
+            BackWindow backWindow = Singleton<PopWindowMgr>.Instance.Open<BackWindow>("BackWindow", WindowAnimationType.ScaleFromCenter);
+            backWindow.SetBgAndClick(BackType.Map, levelname);
         });
         takePhoto.onClick.AddListener(() =>
         {
-            var botemboy = Singleton<PopWindowMgr>.Instance.Open<PhotoWindow>("PhotoWindow", WindowAnimationType.ScaleFromCenter);
-            botemboy.canvas = canvas;
-            botemboy.mask.SetActive(true);
+            var photoWindow = Singleton<PopWindowMgr>.Instance.Open<PhotoWindow>("PhotoWindow", WindowAnimationType.ScaleFromCenter);
+            photoWindow.canvas = canvas;
+            photoWindow.mask.SetActive(true);
         });
         StartAnim();
     }
@@ -184,9 +184,9 @@ public class UIController : MonoBehaviour
     {
         foreach (BaseTool[] tools in m_toolsList)
         {
-            foreach (BaseTool T in tools)
+            foreach (BaseTool tool in tools)
             {
-                T.OnLevelDone();
+                tool.OnLevelDone();
             }
         }
     }

@@ -7,7 +7,7 @@ using DG.Tweening;
 /// </summary>
 public class WeddingClcik : MonoBehaviour {
 
-	private Toggle button;
+	private Toggle toggle;
 
 	public int index;
 
@@ -16,9 +16,9 @@ public class WeddingClcik : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		button = this.GetComponent<Toggle> ();
+		toggle = this.GetComponent<Toggle> ();
 
-		button.onValueChanged.AddListener (delegate(bool isOn) {
+		toggle.onValueChanged.AddListener (delegate(bool isOn) {
 			
 			Ok.gameObject.transform.DOScale(1, 1);
 			if(isOn)

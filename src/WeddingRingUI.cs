@@ -154,20 +154,20 @@ public class WeddingRingUI : UIController {
         ResManager.Instance.LoadSpriteFromStreamingAsset(stonePath,(Sprite sp)=>{
             stone.sprite=sp;
         });
-        string stone1Path="basestone1/basestone1_"+index+".png";
-        ResManager.Instance.LoadSpriteFromStreamingAsset(stone1Path,(Sprite sp)=>{
+        string baseStone1Path="basestone1/basestone1_"+index+".png";
+        ResManager.Instance.LoadSpriteFromStreamingAsset(baseStone1Path,(Sprite sp)=>{
             baseStone1.sprite=sp;
         });
-        string stone2Path="basestone2/basestone2_"+index+".png";
-        ResManager.Instance.LoadSpriteFromStreamingAsset(stone2Path,(Sprite sp)=>{
+        string baseStone2Path="basestone2/basestone2_"+index+".png";
+        ResManager.Instance.LoadSpriteFromStreamingAsset(baseStone2Path,(Sprite sp)=>{
             baseStone2.sprite=sp;
         });
-        string stone1_1Path="stone1/stone1_"+index+".png";
-        ResManager.Instance.LoadSpriteFromStreamingAsset(stone1_1Path,(Sprite sp)=>{
+        string stone1Path="stone1/stone1_"+index+".png";
+        ResManager.Instance.LoadSpriteFromStreamingAsset(stone1Path,(Sprite sp)=>{
             stone1.sprite=sp;
         });
-        string stone1_2Path="stone2/stone2_"+index+".png";
-        ResManager.Instance.LoadSpriteFromStreamingAsset(stone1_2Path,(Sprite sp)=>{
+        string stone2Path="stone2/stone2_"+index+".png";
+        ResManager.Instance.LoadSpriteFromStreamingAsset(stone2Path,(Sprite sp)=>{
             stone2.sprite=sp;
         });
         stoneClickCount++;
