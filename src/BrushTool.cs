@@ -50,7 +50,7 @@ public class BrushTool : PainterTool
 		// Cover percentage. With 47 of 50 covered it is 94.
 		float successRate = m_coverCount * 100f / m_totalCount;
 		MakeUpUI._instance.slider.gameObject.SetActive (true);
-		MakeUpUI._instance.slider.value = (float)successRate / 100;
+		MakeUpUI._instance.slider.value = successRate / 100;
 		Debug.Log ("Cover Count " + m_coverCount + "Total Cover " + m_totalCount + " Rate " + successRate);
 		// Each type needs its own coverage: eye over 50, eyeline over 75, mascara over 80, blusher
 		// over 85, lips over 93.

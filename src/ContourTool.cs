@@ -56,7 +56,6 @@ public class ContourTool : PainterTool {
     /// keeps running across both.
     /// </summary>
     protected override void CheckSuccess() {
-        float total = m_coverCount * 100f;
         float percent = m_coverCount * 100f / m_totalCount;
         Debug.Log("Cover Count " + m_coverCount + "Total Cover " + m_totalCount + " Rate " + percent);
         // The slider spans both passes, which is why the divisor is m_totalCount*2. Example: 50

@@ -75,7 +75,7 @@ public class DiamondShapeTool : RubTool {
     private void ShowParticle(Vector3 pos)
     {
         AudioManager.Instance.PlaySoundEffect("Sound/UI/shiny",1f,0);
-        GameObject particle=(GameObject)GameObject.Instantiate(
+        GameObject particle=GameObject.Instantiate(
             Resources.Load<GameObject>("Particle/1toolstar"));
         particle.transform.SetParent(GameObject.Find("/Canvas").transform,false);
         particle.transform.position=pos;

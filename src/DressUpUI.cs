@@ -74,7 +74,7 @@ public class DressUpUI : UIController {
     /// </summary>
     public override void StartGame() {
         SetDialogState(false);
-        anim.gameObject.transform.DOLocalMoveX(-10f, 1f).OnComplete(() => {
+        anim.transform.DOLocalMoveX(-10f, 1f).OnComplete(() => {
             role.gameObject.SetActive(true);
             role.gameObject.GetComponent<Animator>().Play("animation2");
             role.gameObject.transform.DOLocalMoveX(1.15f, 1f);

@@ -80,7 +80,7 @@ public class EndingManager : UIController {
 		yield return new WaitForSeconds (9.0f);
 		dialogOffset.offset = new Vector2 (-27, 22.21f);
 		// Flipping the box on X points its tail toward the third speaker.
-		dialogBg.transform.localScale = new Vector3 (-1,1,1);
+		dialogBg.localScale = new Vector3 (-1,1,1);
 		text.text = "Oh, that’s my girl";
 		AudioManager.Instance.PlaySoundEffect ("Sound/Ending/Adam/1 - Oh, that’s my girl", 1f, 0);
 

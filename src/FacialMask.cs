@@ -30,6 +30,4 @@ public class FacialMask : MonoBehaviour
         }
         );
     }
-
-    static System.Action<Texture2D> hz;
 }

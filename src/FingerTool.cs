@@ -24,7 +24,7 @@ public class FingerTool : MonoBehaviour
         // of -1 loops forever, so the finger is never hidden.
         transform.DOMove(endPos, tweenTime).SetEase(Ease.OutCubic).SetLoops(loopCount).OnComplete(() =>
         {
-            transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         });
     }
 
@@ -37,7 +37,7 @@ public class FingerTool : MonoBehaviour
         // startScale.
         transform.DOScale(endScale, duration).SetLoops(loopCount, LoopType.Yoyo).OnComplete(() =>
         {
-            transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         });
     }
 }

@@ -16,7 +16,7 @@ public class GameUIManager : MonoBehaviour {
 		if (scale > 1) {
 			scale = 1;
 		} 
-		gameObject.transform.localScale = new Vector3(scale,scale,1f);
+		transform.localScale = new Vector3(scale,scale,1f);
 
 	}
 }

@@ -34,7 +34,6 @@ public class HammerTool : CollisionTriggerTool {
         }
         WeddingRingUI._instance.ShowBoxAndHideDesk();
     }
-    static TweenCallback kc;
     protected override void OnToolHover(Collider2D[] hoverObjs)
     {
         foreach(Collider2D item in hoverObjs)

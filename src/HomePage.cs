@@ -55,12 +55,12 @@ public class HomePage : MonoBehaviour
         rateUs.onClick.AddListener(() =>
         {
             AudioManager.Instance.PlaySoundEffect("Sound/UI/button", 1, 0);
-            var rateWindow = Singleton<PopWindowMgr>.Instance.Open<RateUS>("RateUs", WindowAnimationType.ScaleFromCenter,()=> { MoreGameState(false); },null,()=> { MoreGameState(true); },false);
+            Singleton<PopWindowMgr>.Instance.Open<RateUS>("RateUs", WindowAnimationType.ScaleFromCenter,()=> { MoreGameState(false); },null,()=> { MoreGameState(true); },false);
         });
         store.onClick.AddListener(() =>
         {
             // The callbacks passed to Open hide the more-games button and show it again.
-            var popWindow = Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter,()=> { MoreGameState(false); },null,()=> { MoreGameState(true); },true);
+            Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter,()=> { MoreGameState(false); },null,()=> { MoreGameState(true); },true);
         });
         reset.onClick.AddListener(() =>
         {

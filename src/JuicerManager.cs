@@ -34,7 +34,7 @@ public class JuicerManager : PopWindow
     {
         base.Start();
         // Z scale 0 has no visible effect on flat UI.
-        gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0);
+        transform.localScale = new Vector3(0.9f, 0.9f, 0);
         _instance = this;
         count = 0;
         autoClose = false;

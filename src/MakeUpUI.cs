@@ -127,7 +127,7 @@ public class MakeUpUI : UIController {
     /// </summary>
     public override void StartGame() {
         SetDialogState(false);
-        anim.gameObject.transform.DOLocalMoveX(-10f, 1f).OnComplete(() => {
+        anim.transform.DOLocalMoveX(-10f, 1f).OnComplete(() => {
             SetButtonState(true);
             toolsPlate.popTools();
             UIButton.ShowUIButton();

@@ -69,7 +69,7 @@ public class MapManager : BasePageManager {
         // hidden while it is open.
         if (Count >= 3)
         {
-            RateUS rateUS = Singleton<PopWindowMgr>.Instance.Open<RateUS>("RateUs", WindowAnimationType.ScaleFromCenter, () => {
+            Singleton<PopWindowMgr>.Instance.Open<RateUS>("RateUs", WindowAnimationType.ScaleFromCenter, () => {
                 moreGame.gameObject.SetActive(false);
             }, null, () => {
                 moreGame.gameObject.SetActive(true);
@@ -109,7 +109,7 @@ public class MapManager : BasePageManager {
 		});
 		storeBtn.onClick.AddListener(() => {
             AudioManager.Instance.PlaySoundEffect("Sound/UI/button36");
-            var st = Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter, () =>
+            Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter, () =>
             {
                 moreGame.gameObject.SetActive(false);
             }, null, () => {
@@ -126,7 +126,7 @@ public class MapManager : BasePageManager {
     }
     void ClickSound()
     {
-        bool isAudioOn = !soundToggle.GetComponent<Toggle>().isOn;
+        bool isAudioOn = !soundToggle.isOn;
         // Cancels a pending delayed switch so rapid taps leave only the latest state.
         if (m_soundCoroutine != null)
         {
@@ -245,7 +245,7 @@ public class MapManager : BasePageManager {
     void PlayPenAnim(Vector3 penPos,string sceneName){
         AudioManager.Instance.PlaySoundEffect("Sound/UI/button36");
         layPen.SetActive(false);
-        drawPen.gameObject.SetActive (true);
+        drawPen.SetActive (true);
         // The pen moves locally to penPos in 1 s and then plays "pen". The scene loads at 3 s,
         // which leaves about 2 s for the animation.
         drawPen.transform.DOLocalMove (penPos, 1).OnComplete (() => {

@@ -49,7 +49,7 @@ public class MiniStoreManager : PopWindow
             // This window closes before the full store opens.
             Close();
             AudioManager.Instance.PlaySoundEffect("Sound/UI/button36");
-            StoreManager st = Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter);
+            Singleton<PopWindowMgr>.Instance.Open<StoreManager>("Store", WindowAnimationType.ScaleFromCenter);
         });
         getFree.onClick.AddListener(() =>
         {

@@ -140,7 +140,7 @@ public class Plate : MonoBehaviour {
 
 		Sequence seq = DOTween.Sequence ();
 		// Eases in past the stop, then nudges 0.4 outward and back for a small bounce.
-		seq.Append (transform.transform.DOMoveX (desinationX, 0.5f).SetEase (Ease.InBack));
+		seq.Append (transform.DOMoveX (desinationX, 0.5f).SetEase (Ease.InBack));
 		seq.Append (transform.DOMoveX (desinationX + bounceDistance, 0.2f));
 		seq.Append (transform.DOMoveX (desinationX, 0.1f));
 		seq.SetTarget (transform);

@@ -27,7 +27,7 @@ public class SecondTools : MonoBehaviour {
 			Debug.Log ("Scree: " + Screen.width + " Canvas :" + canvas.referenceResolution.x);
 			if (scaleFactor < 0.9f)
 				scaleFactor += 0.1f;
-			gameObject.transform.localScale = new Vector3 (scaleFactor, scaleFactor, 1);
+			transform.localScale = new Vector3 (scaleFactor, scaleFactor, 1);
 			// Sits at the ad area height so the panel does not cover the ad.
 			rectransform.anchoredPosition = new Vector2(-1000f, GameManager.AdAreaHeight);
 

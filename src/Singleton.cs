@@ -20,8 +20,7 @@ public class Singleton<T> where T : class
                 {
                     if (_instance == null)
                     {
-                        ConstructorInfo ctor = null;
-                        ctor = typeof(T).GetConstructor(
+                        ConstructorInfo ctor = typeof(T).GetConstructor(
                             BindingFlags.NonPublic | BindingFlags.Instance,
                             null, new System.Type[0], null);
 
@@ -47,7 +46,7 @@ public class Singleton<T> where T : class
     public void DestroyInstance()
     {
         // The next Instance read builds a fresh object.
-        _instance = (T)null;
+        _instance = null;
     }
 
     public virtual void Clear()

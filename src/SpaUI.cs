@@ -75,7 +75,7 @@ public class SpaUI : UIController {
 		SetDialogState(false);
 		// Moves the intro off screen, then slides the character into the play position.
 		anim.transform.DOLocalMoveX (-10, 1, true).OnComplete (() => {
-			character.gameObject.transform.DOLocalMoveX (-0.56f, 1);
+			character.transform.DOLocalMoveX (-0.56f, 1);
 			anim.SetActive (false);
 
 		});

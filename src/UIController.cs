@@ -159,7 +159,7 @@ public class UIController : MonoBehaviour
         AudioManager.Instance.PlaySoundEffect("Sound/UI/shiny");
         // The prefab is loaded from Resources on every call. It is parented with
         // worldPositionStays false, and then its world position is set to pos.
-        GameObject obj = (GameObject)(Instantiate(Resources.Load<GameObject>("Particle/1toolstar")));
+        GameObject obj = Instantiate(Resources.Load<GameObject>("Particle/1toolstar"));
         obj.transform.SetParent(GameObject.Find("/Canvas").transform, false);
         obj.transform.position = pos;
     }
@@ -172,7 +172,7 @@ public class UIController : MonoBehaviour
             m_isLevelDone = true;
             AudioManager.Instance.PlaySoundEffect("Sound/UI/magicfinish", 1f, 1f);
             AudioManager.Instance.PlaySoundEffect("Sound/UI/heart", 1f, 1f);
-            GameObject obj = (GameObject)(Instantiate(Resources.Load<GameObject>("Particle/particles_finishlevel")));
+            GameObject obj = Instantiate(Resources.Load<GameObject>("Particle/particles_finishlevel"));
             obj.transform.SetParent(GameObject.Find("/Canvas").transform, false);
             obj.name = "particles_finishlevel";
         }

@@ -20,7 +20,7 @@ public class WeddingClcik : MonoBehaviour {
 
 		toggle.onValueChanged.AddListener (delegate(bool isOn) {
 			
-			Ok.gameObject.transform.DOScale(1, 1);
+			Ok.transform.DOScale(1, 1);
 			if(isOn)
 			{
 				// Only the toggle being switched on applies a decoration; the one switched off

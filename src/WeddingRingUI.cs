@@ -103,23 +103,23 @@ public class WeddingRingUI : UIController {
     {
         // The desk slides out before the box slides in, so they are never both on screen.
         desk.transform.DOLocalMoveX(8.0f,0.2f).OnComplete(()=>{
-            box.gameObject.transform.DOLocalMoveX(0.95f,0.5f);
+            box.transform.DOLocalMoveX(0.95f,0.5f);
         });
     }
     public void ShowDeskAndHideBox()
     {
-        box.gameObject.transform.DOLocalMoveX(7f,0.2f).OnComplete(()=>{
-            desk.gameObject.transform.DOLocalMoveX(1.25f,0.5f);
+        box.transform.DOLocalMoveX(7f,0.2f).OnComplete(()=>{
+            desk.transform.DOLocalMoveX(1.25f,0.5f);
         });
     }
     public override void StartGame()
     {
         SetDialogState(false);
-        anim.gameObject.transform.DOLocalMoveX(-10f,1f,true).
+        anim.transform.DOLocalMoveX(-10f,1f,true).
         OnComplete(()=>
         {
             SetButtonState(true);
-            box.gameObject.transform.DOLocalMoveX(0.95f,1f);
+            box.transform.DOLocalMoveX(0.95f,1f);
             toolsPlate.popTools();
             UIButton.ShowUIButton();
         });
@@ -212,8 +212,8 @@ public class WeddingRingUI : UIController {
     }
     public void ShowDesk()
     {
-        box.gameObject.transform.DOLocalMoveX(7f,1f).OnComplete(()=>{
-            desk.gameObject.transform.DOLocalMoveX(1.25f,1.8f);
+        box.transform.DOLocalMoveX(7f,1f).OnComplete(()=>{
+            desk.transform.DOLocalMoveX(1.25f,1.8f);
         });
     }
     /// <summary>

@@ -112,7 +112,7 @@ public class WeddingUI : UIController {
 		// Default arch, carpet and flower sprites are shown before the player chooses any.
 		PreLoad ();
 
-		anim.gameObject.transform.DOLocalMoveX (-10, 1, true).OnComplete (delegate() {
+		anim.transform.DOLocalMoveX (-10, 1, true).OnComplete (delegate() {
 		
 			SetButtonState(true);
 			toolsPlate.popTools();
